@@ -322,7 +322,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                         if (PLC_SERIES.OMR_ETIP_EN_MODEL_CJ2 == tagData.GetPLCSeriesFromTagDataNumber())
                         {
                             // エラー理由: NJ以外は DT/BOOL/COMMENT以外はタグデータのインポートを受け付けないので・・・
-                            if ((UInt16)DATA_TYPE.OMR_ETIP_EN_MODEL_CJ2_DT_MAX <= tagEntryCopy.m_eDataType)
+                            if ((UInt16)DATA_TYPE.ALL <= tagEntryCopy.m_eDataType)
                             {
                                 return 100;
                             }
@@ -337,7 +337,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                         else
                         {
                             // エラー理由: NJ以外は DT/BOOL/COMMENT以外はタグデータのインポートを受け付けないので・・・
-                            if ((UInt16)DATA_TYPE.OMR_ETIP_EN_MODEL_NJ_DT_MAX <= tagEntryCopy.m_eDataType)
+                            if ((UInt16)DATA_TYPE_NJ.ALL <= tagEntryCopy.m_eDataType)
                             {
                                 return 100;
                             }
@@ -651,7 +651,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 // throws leaves the object unusable.
                 fixed (uint* pulPointer = &m_h)
                 {
-                    ulRet = (uint)mod.GetMethod("CreateDriver").Invoke(null, new object[] { (uint)pulPointer });
+                    ulRet = (uint)mod.GetMethod("CreateDriver").Invoke(null, new object[] { (IntPtr)pulPointer });
                 }
             }
             m_mod = mod;
@@ -686,9 +686,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             fixed (uint* pulEnumCount = &EnumCount)
             {
                 uint* pulStringMax = &ulStringMax;
-                // Pointers are passed as 32-bit uint values, which limits this code to a 32-bit
-                // process.
-                ulRet = (uint)m_mod.GetMethod("EnumPropertyCount").Invoke(null, new object[] { (uint)m_h, Group, (uint)pulEnumCount, (uint)pulStringMax });
+                ulRet = (uint)m_mod.GetMethod("EnumPropertyCount").Invoke(null, new object[] { (uint)m_h, Group, (IntPtr)pulEnumCount, (IntPtr)pulStringMax });
                 // The driver reports the longest key length here, and that length sizes the
                 // buffers for later EnumProperty calls.
                 SetStringMaxSize(ulStringMax);
@@ -781,7 +779,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                         (uint)m_h,
                         Model,
                         Type,
-                        (uint)DeviceItemArray,
+                        (IntPtr)DeviceItemArray,
                         usSize
                 });
             }
@@ -806,8 +804,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                 ulRet = (uint)m_mod.GetMethod("EnumConnectTypeCount").Invoke(null,
                     new object[] { 
                         (uint)m_h,
-                        (uint)ulEnumCount,
-                        (uint)pusStringSize
+                        (IntPtr)ulEnumCount,
+                        (IntPtr)pusStringSize
                 });
                 SetStringMaxSize(usStringSize);
             }
@@ -840,7 +838,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     Index,
                     sbKey,
                     m_usStringMaxSize,
-                    (uint)ulConnectMax
+                    (IntPtr)ulConnectMax
                 });
                 Key = sbKey.ToString();
             }
@@ -872,7 +870,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                         (uint)m_h,
                         Model,
                         DeviceAddr,
-                        (uint)DeviceItemArray,
+                        (IntPtr)DeviceItemArray,
                         usSize,
                         IsBit
                 });
@@ -952,7 +950,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 return ((uint)m_mod.GetMethod("IsSystemDeviceItem_UINT32").Invoke(null, new object[]{
                 m_h,
                 Model,
-                (uint)DeviceItemSt })) == 0;
+                (IntPtr)DeviceItemSt })) == 0;
 
             }
         }
@@ -977,7 +975,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 uint ulRet = (uint)m_mod.GetMethod("DeviceItemToString").Invoke(null, new object[]{
                     m_h,
                     Model,
-                    (uint)DeviceItemSt,
+                    (IntPtr)DeviceItemSt,
                     sbDeviceAddr,
                     (ushort)(usStringSize * 2),
                     IsBit
@@ -1012,9 +1010,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                     new object[] {
                         m_h,
                         Model,
-                        (uint)DeviceItemStSrc,
+                        (IntPtr)DeviceItemStSrc,
                         lOffset,
-                        (uint)DeviceItemStDst,
+                        (IntPtr)DeviceItemStDst,
                         usSize,
                         AccessSize
                     });
@@ -1048,8 +1046,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     new object[] {
                         (uint)m_h,
                         Model,
-                        (uint)DeviceItemSt,
-                        (uint)DeviceItemStFirst,
+                        (IntPtr)DeviceItemSt,
+                        (IntPtr)DeviceItemStFirst,
                         AccessSize
                     });
                 }
@@ -1083,8 +1081,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                         new object[] {
                             (uint)m_h,
                             Model,
-                            (uint)DeviceItemSt,
-                            (uint)DeviceItemStLast,
+                            (IntPtr)DeviceItemSt,
+                            (IntPtr)DeviceItemStLast,
                             AccessSize
                         });
                 }
@@ -1125,8 +1123,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     return ((uint)m_mod.GetMethod("IsSameDeviceType_UINT32").Invoke(null, new object[]{
                         m_h,
                         Model,
-                        (uint)DeviceItemSt1,
-                        (uint)DeviceItemSt })) == 0;
+                        (IntPtr)DeviceItemSt1,
+                        (IntPtr)DeviceItemSt })) == 0;
 
                 }
             }
@@ -1158,9 +1156,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                         return (uint)m_mod.GetMethod("CompareDeviceItem").Invoke(null, new object[]{
                         m_h,
                         Model,
-                        (uint)DeviceItemSt1,
-                        (uint)DeviceItemSt,
-                        (uint)plOffset,
+                        (IntPtr)DeviceItemSt1,
+                        (IntPtr)DeviceItemSt,
+                        (IntPtr)plOffset,
                         AccessSize
                     });
 
@@ -1199,9 +1197,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (uint)m_mod.GetMethod("GetDeviceItemArray").Invoke(null, new object[] {
                             m_h,
                             Model,
-                            (uint)DeviceItemSt,
+                            (IntPtr)DeviceItemSt,
                             ItemCount,
-                            (uint)DeviceItemStArray,
+                            (IntPtr)DeviceItemStArray,
                             (uint)(usSize*ItemCount),
                             Interval,
                             AccessSize
@@ -1241,9 +1239,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                 ulRet = (UInt32)m_mod.GetMethod("GetDeviceMapHeaderSize").Invoke(null, new object[]{
                     m_h,
                     Model,
-                    (UInt32)ulDeviceItemType,
-                    (UInt32)(&usDeviceAddressSize),
-                    (UInt32)(&usColumnSize),
+                    (IntPtr)ulDeviceItemType,
+                    (IntPtr)(&usDeviceAddressSize),
+                    (IntPtr)(&usColumnSize),
                     AccessSize,
                     uBdMapGrpSize       // 未使用
                 });
@@ -1260,12 +1258,12 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("GetDeviceMapHeader").Invoke(null, new object[]{
                         (UInt32)m_h,
                         Model,
-                        (UInt32)ulDeviceItemType,
+                        (IntPtr)ulDeviceItemType,
                         sbDeviceAddress,
                         usDeviceAddressSize,
                         sbColumn,
                         usColumnSize,
-                        (UInt32)ulRow,
+                        (IntPtr)ulRow,
                         AccessSize,
                         uBdMapGrpSize       // 未使用
                     });
@@ -1373,10 +1371,10 @@ namespace BradeVel.Drivers.OMR_ETIP
                         ulRet = (UInt32)m_mod.GetMethod("GetDeviceBitMap").Invoke(null, new object[]{
                             m_h,
                             Model,
-                            (UInt32)ulDeviceItemType,
+                            (IntPtr)ulDeviceItemType,
                             (UInt32)(StartLen + record.GetCols()),
                             (UInt32)usLineSize,
-                            (UInt32)(pLineBitMap + record.GetCols()),
+                            (IntPtr)(pLineBitMap + record.GetCols()),
                             sbRow,
                             (ushort)(usHeaderSize),   // ヘッダ値の要素数  = パターン数 × (ヘッダ足し算値+終端記号)
                             AccessSize,
@@ -1433,10 +1431,10 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("DeviceMapToDeviceItem").Invoke(null, new object[]{
                         m_h,
                         Model,
-                        (UInt32)ulDeviceItemType,
+                        (IntPtr)ulDeviceItemType,
                         Column,
                         Row,
-                        (UInt32)ulDeviceItem,
+                        (IntPtr)ulDeviceItem,
                         DeviceItemSize(),
                         AccessSize,
                         b0                 // 未使用
@@ -1475,9 +1473,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                         ulRet = (UInt32)m_mod.GetMethod("DeviceItemToDeviceMap").Invoke(null, new object[]{
                             m_h,
                             Model,
-                            (UInt32)ulDeviceItem,
-                            (UInt32)ulColumn,
-                            (UInt32)ulRow,
+                            (IntPtr)ulDeviceItem,
+                            (IntPtr)ulColumn,
+                            (IntPtr)ulRow,
                             AccessSize,
                             b0
                         });
@@ -1497,7 +1495,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 return (uint)m_mod.GetMethod("GetPropertySize").Invoke(null, new object[]{
                     (uint)m_h,
                     Key,
-                    (uint)pusValsize
+                    (IntPtr)pusValsize
                 });
             }
         }
@@ -1548,8 +1546,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("SetExtFileData").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usModel,
-                                                                (UInt32)pulSize,
-                                                                (UInt32)pExtFile
+                                                                (IntPtr)pulSize,
+                                                                (IntPtr)pExtFile
                                                                 });
 
 
@@ -1583,8 +1581,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("GetExtFileData").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usModel,
-                                                                (UInt32)pulSize,
-                                                                (UInt32)pExtFile
+                                                                (IntPtr)pulSize,
+                                                                (IntPtr)pExtFile
                                                                 });
                 }
             }
@@ -1618,8 +1616,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("BrowsExtFileData").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usModel,
-                                                                (UInt32)pulSize,
-                                                                (UInt32)pExtFile
+                                                                (IntPtr)pulSize,
+                                                                (IntPtr)pExtFile
                                                                 });
                 }
             }
@@ -1662,7 +1660,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("ArchiveExtFile").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usComm,
-                                                                (UInt32)pulSize,
+                                                                (IntPtr)pulSize,
                                                                 ExtFileData
                                                                 });
                 }
@@ -1676,8 +1674,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                         ulRet = (UInt32)m_mod.GetMethod("ArchiveExtFile").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usComm,
-                                                                (UInt32)pulSize,
-                                                                (UInt32)pExtFile
+                                                                (IntPtr)pulSize,
+                                                                (IntPtr)pExtFile
                                                                 });
                     }
                 }
@@ -1714,8 +1712,8 @@ namespace BradeVel.Drivers.OMR_ETIP
                     ulRet = (UInt32)m_mod.GetMethod("ArchiveExtFile").Invoke(null, new object[]{
                                                                 m_h,
                                                                 usComm,
-                                                                (UInt32)pulSize,
-                                                                (UInt32)pExtFile
+                                                                (IntPtr)pulSize,
+                                                                (IntPtr)pExtFile
                                                                 });
                 }
             }

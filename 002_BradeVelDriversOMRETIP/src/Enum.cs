@@ -60,7 +60,8 @@ namespace BradeVel.Drivers.OMR_ETIP
 	    LWORD,
 		STRING,
 		NUMBER,
-		ALL
+		ALL,
+		OMR_ETIP_EN_MODEL_CJ2_COMMENT = 19
 	}
 
 	/// <summary>

@@ -266,10 +266,10 @@ namespace BradeVel.Drivers.OMR_ETIP
 						cxLink == tagEntry.CXLink && valKind == tagEntry.ValKind)
 					{
 						if(dataType == tagEntry.DataType ||
-							(dataType == (ushort)DATA_TYPE.DT_UINT && tagEntry.DataType == (ushort)DATA_TYPE.DT_UDINT) ||
-							(dataType == (ushort)DATA_TYPE.DT_INT && tagEntry.DataType == (ushort)DATA_TYPE.DT_DINT) ||
-							(dataType == (ushort)DATA_TYPE.DT_UINT_BCD && tagEntry.DataType == (ushort)DATA_TYPE.DT_UDINT_BCD) ||							
-							(dataType == (ushort)DATA_TYPE.DT_WORD && tagEntry.DataType == (ushort)DATA_TYPE.DT_DWORD))
+							(dataType == (ushort)DATA_TYPE.UINT && tagEntry.DataType == (ushort)DATA_TYPE.UDINT) ||
+							(dataType == (ushort)DATA_TYPE.INT && tagEntry.DataType == (ushort)DATA_TYPE.DINT) ||
+							(dataType == (ushort)DATA_TYPE.UINT_BCD && tagEntry.DataType == (ushort)DATA_TYPE.UDINT_BCD) ||							
+							(dataType == (ushort)DATA_TYPE.WORD && tagEntry.DataType == (ushort)DATA_TYPE.DWORD))
 						{
 							if(arrayCnt > tagEntry.ArrayCnt || (arrayCnt == 0 &&  tagEntry.ArrayCnt > 0))
 							{

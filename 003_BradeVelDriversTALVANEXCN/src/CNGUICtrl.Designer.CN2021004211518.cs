@@ -269,11 +269,11 @@ namespace BradeVel.Drivers.TALVANEX_CN
                     BitFlag = true;
                 }
 
-                if (0 == m_api.StringToDeviceItem(usModel, strAddress, ref data, isbit))
+                if (0 == m_api.StringToDeviceItem(usModel, strAddress, out data, isbit))
                 {
                     // Round-tripping through DeviceItemToString turns the typed text into the
                     // model's canonical form before it is split back into combo and edit box.
-                    if (0 == m_api.DeviceItemToString(usModel, data, ref strAddress, isbit))
+                    if (0 == m_api.DeviceItemToString(usModel, data, out strAddress, isbit))
                     {
                         usDevType = 0;
                         // The device type is the little-endian 16-bit value in bytes 2 and 3 of
@@ -330,9 +330,9 @@ namespace BradeVel.Drivers.TALVANEX_CN
                 {
                     isbit = true;
                 }
-                if (0 == m_api.StringToDeviceItem(usModel, strAddress, ref data, isbit))
+                if (0 == m_api.StringToDeviceItem(usModel, strAddress, out data, isbit))
                 {        //エラーチェックOK
-                    m_api.DeviceItemToString(usModel, data, ref strAddress, isbit);
+                    m_api.DeviceItemToString(usModel, data, out strAddress, isbit);
                     usDevType = 0;
                     usDevType |= data[2];
                     usDevType |= (ushort)(data[3] << 8);
@@ -358,8 +358,8 @@ namespace BradeVel.Drivers.TALVANEX_CN
                 // Reached when the stored address does not parse or its type has no entry in
                 // m_Tbl; the default address of the group's width (1 for bit, 2 for word) is
                 // stored and the exchange runs again to display it.
-                m_api.GetDefaultAddress(usModel, bWidth, ref data);            //デフォルトアドレスを取得
-                m_api.DeviceItemToString(usModel, data, ref strAddress, isbit);//文字列に変換
+                m_api.GetDefaultAddress(usModel, bWidth, out data);            //デフォルトアドレスを取得
+                m_api.DeviceItemToString(usModel, data, out strAddress, isbit);//文字列に変換
                 m_api["dev,address"] = strAddress;
                 return DoDataExchange(bSave);
             }

@@ -279,7 +279,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
 
 		public override uint DoDataExchange(bool bSave) 
 		{
-			// Codes follow the order of SERIES items: "FREE" is "00" and "PC-900" is "21". Adding
+			// Codes follow the order of SERIES items: "FREE" is "00" and "PC-900" is "20". Adding
 			// a model means adding it in both places, at the same position.
 			DDX_Combo(bSave,SERIES,String.Format("[node],{0}","model"),
 				new String[]{"00","01","02","03","04","05","06","07","08","09","10","11","12",
@@ -313,8 +313,8 @@ namespace BradeVel.Drivers.TALVANEX_CN
 		private void SERIES_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			int index = SERIES.SelectedIndex;
-			// Index 21 is the last model, "PC-900"; only that model enables the sub-address field.
-			if(index == 21)
+			// Index 20 is the last model, "PC-900"; only that model enables the sub-address field.
+			if(index == 20)
 			{
 				NUD_SUBADDRESS.Enabled=true;
 			}

@@ -420,7 +420,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 		}
 
 		/// <summary>
-		/// UNKNOWN means ImportData holds the pasted text itself, while the file type treats it as
+		/// GLOBAL_VARS_CLIPBOARD means ImportData holds the pasted text itself, while the file type treats it as
 		/// a path. The data needs a header line plus at least one row. Headers need 3 to 64
 		/// tab-separated columns. Data rows with fewer than 3 columns, or with more columns than
 		/// the header, are dropped without a log entry. Any exception gives -1.
@@ -435,10 +435,10 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 				switch(ImportType)
 				{
-					case OMR_ETIPDef.IMPORT_FILE_TYPE.UNKNOWN:
-						// Splitting on '\n' alone leaves a '\r' on each line of Windows text,
-						// including the last header name.
-						TableLines = ImportData.Split('\n');
+					case OMR_ETIPDef.IMPORT_FILE_TYPE.GLOBAL_VARS_CLIPBOARD:
+						// Lines end with LF or, in Windows text, CRLF; either end is taken off
+						// whole, so no '\r' stays on the last field.
+						TableLines = ImportData.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 						break;
 					case OMR_ETIPDef.IMPORT_FILE_TYPE.GLOBAL_VARS_CSV_FILE:
 						TableLines = File.ReadAllLines(ImportData);

@@ -8,7 +8,6 @@ using BradeVel.BaseClasses.EditDriver;
 using BradeVel.BaseClasses.EditDriver.TagData;
 using BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode;
 
-using BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Resources;
 
 namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 {

@@ -83,19 +83,19 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls.DataTypes
             }
         }
 
-        protected Control ControlGet(string strName)
+        protected System.Windows.Forms.Control ControlGet(string strName)
         {
             return ControlGetHelper(this.Controls, strName);
         }
 
-        protected Control ControlGetHelper(Control.ControlCollection ctls, string strName)
+        protected System.Windows.Forms.Control ControlGetHelper(System.Windows.Forms.Control.ControlCollection ctls, string strName)
         {
             // first scan all of the children
             for(int index = 0; index < ctls.Count; ++index)
             {
                 // This is a depth-first search. A control's descendants are checked before the
                 // control itself, so a nested control with the same name wins over its parent.
-                Control tempControl = ControlGetHelper(ctls[index].Controls, strName);
+                System.Windows.Forms.Control tempControl = ControlGetHelper(ctls[index].Controls, strName);
 
                 if(tempControl != null)
                 {

@@ -8,7 +8,6 @@ using BradeVel.BaseClasses.EditDriver.TagData.Control;
 using BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode;
 using BradeVel.BaseClasses.EditDriver.TagData.Form;
 
-using BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Resources;
 
 namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls.VirtualMode
 {
