@@ -19,15 +19,21 @@ namespace BradeVel.Drivers.Tests
 			return s_nextId++;
 		}
 
+		/// <summary>Runs the host; drive gets the first form that it opens.</summary>
 		public static string Run(Action<Form> drive, params string[] args)
 		{
+			System.Collections.Generic.List<Form> before = new System.Collections.Generic.List<Form>();
+			foreach (Form form in Application.OpenForms)
+			{
+				before.Add(form);
+			}
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form.Visible && drive != null)
+					if (form.Visible && drive != null && !before.Contains(form))
 					{
 						timer.Stop();
 						drive(form);

@@ -517,9 +517,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                         TagEntry tagEntryNameNew = (TagEntry)conflictRenameAssignedList[j];
                         if (String.Compare(tagEntryName, tagEntryConflict.TagName, false) == 0)
                         {
-                            // Replace changes every occurrence of the old name inside the address
-                            // string, not only the tag part.
-                            AddressList[i] = AddressList[i].Replace(tagEntryName, tagEntryNameNew.TagName);
+                            // Only the tag name, which follows the first ']', is replaced.
+                            int nTagIdx = AddressList[i].IndexOf(']') + 1;
+                            AddressList[i] = AddressList[i].Substring(0, nTagIdx) + tagEntryNameNew.TagName + AddressList[i].Substring(nTagIdx + tagEntryName.Length);
                             bIsReplaceAddress = true;
                         }
                     }

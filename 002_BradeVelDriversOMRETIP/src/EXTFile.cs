@@ -341,6 +341,13 @@ namespace BradeVel.Drivers.OMR_ETIP
 			if (index != -1)
 			{
 				m_ExtFileList.RemoveAt(index);
+				// The tag data after it move up a slot, so Save has to write them again.
+				for (; index < EXTCount; index++)
+				{
+					extInfo = (EXTFileInfo) m_ExtFileList[index];
+					extInfo.m_eEditType = (extInfo.m_eEditType == EDIT_TYPE.NONE) ? EDIT_TYPE.ORDER_CHANGE : extInfo.m_eEditType;
+					m_ExtFileList[index] = extInfo;
+				}
 			}
 		}
 

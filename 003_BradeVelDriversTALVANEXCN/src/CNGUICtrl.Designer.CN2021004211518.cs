@@ -336,6 +336,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
                     usDevType = 0;
                     usDevType |= data[2];
                     usDevType |= (ushort)(data[3] << 8);
+                    this.usDevType = usDevType;
 
                     strDevType = (string)m_Tbl[(int)usDevType];      //デバイスタイプの取得
 

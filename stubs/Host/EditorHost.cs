@@ -28,6 +28,10 @@ namespace BradeVel.EditorHost
 			}
 			DriverProperty driver = LoadDriver(args[0]);
 			IDriverAPIs api = driver.DriverAPIs(DriverID);
+			if (args[1] == "copy")
+			{
+				return OmrEtipCopy.Run(driver, api, args);
+			}
 			List<string> keys = new List<string>(new string[] { "dev,model", "dev,address" });
 			foreach (string group in new string[] { "guiportsio", "guimachinesio" })
 			{
@@ -55,6 +59,10 @@ namespace BradeVel.EditorHost
 			if (what == "tags")
 			{
 				return OmrEtipTags.Run(driver, api, args);
+			}
+			if (what == "tagscreen")
+			{
+				return TagScreens.Run(driver, api);
 			}
 			if (what == "name" || what == "maker" || what.StartsWith("summary:") || what.StartsWith("inquiry:"))
 			{

@@ -149,14 +149,17 @@ namespace BradeVel.EditorHost
 			return button;
 		}
 
+		/// <summary>Lists the tag data, keeping the selection.</summary>
 		private void Fill()
 		{
+			string selected = Selected();
 			lvData.Items.Clear();
 			foreach (string name in m_extFile.GetDataNames())
 			{
 				TagData tagData;
 				m_extFile.GetTagData(name, out tagData);
-				lvData.Items.Add(new ListViewItem(new string[] { name, tagData.DataNumber.ToString(), tagData.RrfCount.ToString(), tagData.EntryCount.ToString() }));
+				lvData.Items.Add(new ListViewItem(new string[] { name, tagData.DataNumber.ToString(), tagData.RrfCount.ToString(), tagData.EntryCount.ToString() }))
+					.Selected = name == selected;
 			}
 		}
 

@@ -9,6 +9,7 @@
 // text. All little-endian.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.InteropServices;
@@ -311,8 +312,8 @@ namespace BradeVel.NativeModules
 					string[] parts = rest.Split('.');
 					int word, bit = 0;
 					bool hasBit = isBit && best.HasBit;
-					if (parts.Length <= (hasBit ? 2 : 1) && parts[0].Length <= best.Digits && Int32.TryParse(parts[0], out word) && word <= best.MaxWord
-						&& (parts.Length == 1 || (parts[1].Length <= 2 && Int32.TryParse(parts[1], out bit) && bit <= 15)))
+					if (parts.Length <= (hasBit ? 2 : 1) && parts[0].Length <= best.Digits && Number(parts[0], out word) && word <= best.MaxWord
+						&& (parts.Length == 1 || (parts[1].Length <= 2 && Number(parts[1], out bit) && bit <= 15)))
 					{
 						return NewItem(model, isBit ? best.BitCode : best.WordCode, word, bit, hasBit);
 					}
@@ -326,6 +327,11 @@ namespace BradeVel.NativeModules
 				item[10] = (byte)tag.Length;
 				Encoding.Unicode.GetBytes(tag).CopyTo(item, 12);
 				return item;
+			}
+
+			private static bool Number(string text, out int value)
+			{
+				return Int32.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out value);
 			}
 
 			/// <summary>The tag as stored (a public tag's case must match, another kind's need not),
