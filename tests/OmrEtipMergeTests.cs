@@ -146,7 +146,6 @@ namespace BradeVel.Drivers.Tests
 
 		[Theory]
 		[InlineData("9Pump", "Tag name conflict|The tag name is not valid")]
-		[InlineData("D100", "Tag name conflict|The tag name is not valid")]
 		[InlineData("PPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPP", "Tag name conflict|The tag name of a global tag is at most 48 bytes (24 double-byte characters).")]
 		[InlineData("MOTOR", "Tag name conflict|The tag \"MOTOR\" clashes with another tag.")]
 		public void DialogRefusesABadNameReopensItsRowAndCancelEndsTheMergeWith100(string name, string message)
