@@ -20,7 +20,9 @@ namespace BradeVel.Drivers.Tests
 		{
 			Assert.IsType<PortSIOControl>(m_driver.NewGUI(m_id, "guiportsio"));
 			Assert.IsType<SIES7SIO.MachineSIOControl>(m_driver.NewGUI(m_id, "guimachinesio"));
+			Assert.IsType<DeviceControl>(m_driver.NewGUI(m_id, "guibitdevice"));
 			Assert.IsType<DeviceControl>(m_driver.NewGUI(m_id, "guiworddevice"));
+			Assert.IsType<DeviceControl>(m_driver.NewGUI(m_id, "guidsystemdevice"));
 			Assert.Null(m_driver.NewGUI(m_id, "guinone"));
 		}
 
@@ -54,6 +56,7 @@ namespace BradeVel.Drivers.Tests
 			Assert.Equal("2", Stored("[sio],stop"));
 			Assert.Equal("10", Stored("[sio],timeout"));
 			Assert.Equal("0192", Stored("[sio],speed"));
+			Assert.Contains("Stop bits: 2", (string)m_driver.GetPropertySummary(m_id, "[sio,summary]"));
 		}
 
 		[Fact]

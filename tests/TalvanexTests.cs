@@ -30,9 +30,12 @@ namespace BradeVel.Drivers.Tests
 		{
 			Assert.IsType<TALVANEX_CN.PortSIOControl>(Page("guiportsio"));
 			Assert.IsType<TALVANEX_CN.MachineControl>(Page("guimachinesio"));
-			DriverControl device = Page("guidsystemdevice");
-			Assert.IsType<TALVANEX_CN.DeviceControl>(device);
-			Assert.Equal("guidsystemdevice", device.Group);
+			foreach (string group in new string[] { "guibitdevice", "guiworddevice", "guidsystemdevice" })
+			{
+				DriverControl device = Page(group);
+				Assert.IsType<TALVANEX_CN.DeviceControl>(device);
+				Assert.Equal(group, device.Group);
+			}
 			Assert.Null(m_driver.NewGUI(m_id, "guinone"));
 		}
 
@@ -67,6 +70,9 @@ namespace BradeVel.Drivers.Tests
 			Assert.Equal("0", Stored("[sio],txwait"));
 			Assert.False(page.ControlGet("udStation").Visible);
 			Assert.False(page.ControlGet("panel5").Enabled);
+			((Button)page.ControlGet("bnDefault")).PerformClick();
+			Assert.Equal("0096", Stored("[sio],speed"));
+			Assert.True(((RadioButton)page.ControlGet("rdRS232c")).Checked);
 		}
 
 		[Fact]
@@ -98,6 +104,7 @@ namespace BradeVel.Drivers.Tests
 			TextBox edit = (TextBox)page.ControlGet("EditAddress");
 			Assert.Equal("2S", combo.Text);
 			Assert.Equal("0010", edit.Text);
+			Assert.Equal(8, combo.Items.Count);
 			combo.Text = "3S";
 			edit.Text = "12";
 			Assert.Equal(0u, page.DoDataExchange(true));
@@ -118,6 +125,7 @@ namespace BradeVel.Drivers.Tests
 			Assert.Equal(0u, page.DoDataExchange(false));
 			Assert.Equal("1CH0000.0", Stored("dev,address"));
 			Assert.Equal("1CH", page.ControlGet("ComboDeviceType").Text);
+			Assert.Equal(20, ((ComboBox)page.ControlGet("ComboDeviceType")).Items.Count);
 		}
 	}
 }
