@@ -13,7 +13,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		public PortSIOControl()
 		{
 			Size = new Size(420, 330);
-			Row("panel1", "lbSioType", "Line type", "rdRS232c", "RS-232C", "rdRS422_2", "RS-422 2-wire", "rdRS422_4", "RS-422 4-wire");
+			Row("panel1", "lbSioType", "Line type", "rdRS232c", "RS-232C", "rdRS422_2", "RS-422 2W", "rdRS422_4", "RS-422 4W");
 			ComboBox speed = new ComboBox();
 			speed.Name = "cbSpeed";
 			speed.DropDownStyle = ComboBoxStyle.DropDownList;
