@@ -164,13 +164,13 @@ namespace BradeVel.NativeModules
 			{
 				return 1;
 			}
-			DeviceItem = NewItem(Model, areas[0].Code, 0, 0, Type == 1);
+			DeviceItem = NewItem(16, Model, areas[0].Code, 0, 0, Type == 1);
 			return 0;
 		}
 
-		private static byte[] NewItem(ushort model, ushort code, uint address, byte bit, bool isBit)
+		private static byte[] NewItem(int size, ushort model, ushort code, uint address, byte bit, bool isBit)
 		{
-			byte[] item = new byte[16];
+			byte[] item = new byte[size];
 			BitConverter.GetBytes(model).CopyTo(item, 0);
 			BitConverter.GetBytes(code).CopyTo(item, 2);
 			BitConverter.GetBytes(address).CopyTo(item, 4);
@@ -220,7 +220,7 @@ namespace BradeVel.NativeModules
 			{
 				return 1;
 			}
-			DeviceItem = NewItem(Model, best.Code, address, (byte)bit, IsBit);
+			DeviceItem = NewItem(16, Model, best.Code, address, (byte)bit, IsBit);
 			return 0;
 		}
 

@@ -248,13 +248,7 @@ namespace BradeVel.NativeModules
 
 			private static byte[] NewItem(ushort model, ushort code, int word, int bit, bool isBit)
 			{
-				byte[] item = new byte[128];
-				BitConverter.GetBytes(model).CopyTo(item, 0);
-				BitConverter.GetBytes(code).CopyTo(item, 2);
-				BitConverter.GetBytes(word).CopyTo(item, 4);
-				item[8] = (byte)bit;
-				item[9] = (byte)(isBit ? 1 : 0);
-				return item;
+				return NativeDriver.NewItem(128, model, code, (uint)word, (byte)bit, isBit);
 			}
 
 			private static byte[] ReadItem(IntPtr pItem)
