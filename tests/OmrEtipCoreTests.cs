@@ -87,6 +87,25 @@ namespace BradeVel.Drivers.Tests
 		}
 
 		[Fact]
+		public void SystemPageOfACS1ModelSavesADAddressAndRefusesOtherText()
+		{
+			string shown = null;
+			string output = Host.Run(delegate (Form form)
+			{
+				ComboBox combo = Get<ComboBox>(form, "ComboDeviceType");
+				TextBox edit = Get<TextBox>(form, "EditAddress");
+				shown = combo.Items.Count + "|" + combo.Text + "|" + edit.Text;
+				edit.Text = "abc";
+				Host.Click(form, "OK");
+				Assert.True(form.Visible);
+				edit.Text = "00020";
+				Host.Click(form, "OK");
+			}, "OMR_ETIP", "guidsystemdevice", "dev,model=1", "dev,address=D00010");
+			Assert.Equal("1|D|00010", shown);
+			Assert.Equal("dev,address=D00020\n", output);
+		}
+
+		[Fact]
 		public void TagEntryAddressDialogWritesTheNormalisedAddressBack()
 		{
 			TagEntryControl entry = new TagEntryControl();
@@ -172,7 +191,6 @@ namespace BradeVel.Drivers.Tests
 		[Theory]
 		[InlineData("guibitdevice", 37, true)]
 		[InlineData("guiworddevice", 36, false)]
-		[InlineData("guidsystemdevice", 0, false)]
 		public void DevicePageListsTheGroupsAreas(string group, int areas, bool tkbAndDot)
 		{
 			uint loaded;
@@ -287,6 +305,13 @@ namespace BradeVel.Drivers.Tests
 			page.TagName = "unit";
 			Assert.Equal(0u, page.DoDataExchange(true));
 			Assert.Equal("Unit", m_api["dev,address"]);
+			foreach (string area in new string[] { "D00100", "W3.2" })
+			{
+				page.TagName = area;
+				Assert.Equal(0xFFFFFFFF, page.DoDataExchange(true));
+				Assert.Equal("Unit", m_api["dev,address"]);
+			}
+			Assert.IsType<TagDeviceControl>(m_driver.NewGUI(1, "guidsystemdevice"));
 		}
 
 		[Fact]

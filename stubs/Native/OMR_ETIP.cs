@@ -3,7 +3,7 @@
 // returning UInt32, pointers as IntPtr) forward to OmrEtip below. Per driver handle it keeps a
 // property store with defaults and the 16 extension-file slots (a NativeDriver), converts
 // address text <-> device item for the areas of 002's DeviceControl/TagDeviceControl and, under
-// a real model, the tag names of the model's tag data in the slots.
+// a real model, the tag names of the model's tag data in the slots (under the NJ series those only).
 // Device item (deviceitemsize = 128 bytes): [0..1] model, [2..3] area code, [4..7] word, [8] bit,
 // [9] 1 for a bit address; a tag has area code 0xFFFF, [10] its length and from [12] its UTF-16
 // text. All little-endian.
@@ -277,7 +277,8 @@ namespace BradeVel.NativeModules
 			/// <summary>A device address (area text, "..." or none for CIO, then the word; in the
 			/// bit group ".bit" for the bit areas, ".00" when none is given); under a real model
 			/// also a tag name of the model's tag data, with any ".member" or "[index]" after it.
-			/// A bank's word (E0 to E18) has all its 5 digits.</summary>
+			/// A bank's word (E0 to E18) has all its 5 digits. A model of the NJ series (low byte 2)
+			/// takes tag names only.</summary>
 			private static byte[] Parse(NativeDriver driver, ushort model, string text, bool isBit)
 			{
 				if (text == null)
@@ -301,7 +302,7 @@ namespace BradeVel.NativeModules
 						rest = address.Substring(area.Prefix.Length);
 					}
 				}
-				if (best != null && (isBit ? best.BitCode : best.WordCode) != 0xFFFF)
+				if (best != null && (isBit ? best.BitCode : best.WordCode) != 0xFFFF && (model & 0xFF) != 2)
 				{
 					string[] parts = rest.Split('.');
 					int word, bit = 0;
@@ -387,10 +388,11 @@ namespace BradeVel.NativeModules
 				return text == null ? 1 : Put(address, text, size / 2);
 			}
 
-			/// <summary>Type 1 (bit): CIO 0000.00; 0 (system) and 2 (word): D00000.</summary>
+			/// <summary>Type 1 (bit): CIO 0000.00; 0 (system) and 2 (word): D00000; none under
+			/// the NJ series, which has no area addresses.</summary>
 			public static uint GetDefaultAddress(uint h, ushort model, byte type, IntPtr pItem, ushort size)
 			{
-				return WriteItem(pItem, size, type == 1 ? NewItem(model, 0x80, 0, 0, true) : NewItem(model, 0x00, 0, 0, false));
+				return (model & 0xFF) == 2 ? 1 : WriteItem(pItem, size, type == 1 ? NewItem(model, 0x80, 0, 0, true) : NewItem(model, 0x00, 0, 0, false));
 			}
 
 			/// <summary>0 (true) for an address in the D area, the system area.</summary>
