@@ -66,9 +66,11 @@ namespace BradeVel.EditorHost
 				Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
 				ok.SetBounds(control.Width - 168, control.Height + 8, 80, 26);
 				cancel.SetBounds(control.Width - 84, control.Height + 8, 80, 26);
+				ok.Anchor = cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 				dialog.Text = "Tag";
 				dialog.ClientSize = new Size(control.Width, control.Height + 42);
 				dialog.Controls.AddRange(new Control[] { control, ok, cancel });
+				control.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 				dialog.CancelButton = cancel;
 				control.Initialize(file);
 				return dialog.ShowDialog() == DialogResult.OK ? control.SelectedTagName : null;

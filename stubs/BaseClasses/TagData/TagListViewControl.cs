@@ -163,7 +163,7 @@ namespace BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode
 		}
 
 		/// <summary>Keeps, per level (0: tags, 1: members), the rows a function accepts (null: all).</summary>
-		public void SetFilters(params Func<TreeListViewItem, bool>[] levels)
+		public virtual void SetFilters(params Func<TreeListViewItem, bool>[] levels)
 		{
 			for (int level = 0; level < levels.Length; level++)
 			{

@@ -54,7 +54,8 @@ namespace BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode
 		public TreeListViewItem Parent { get; private set; }
 		public TreeListViewItemCollection Nodes { get; private set; }
 		public bool IsExpanded { get; private set; }
-		public int NodeCount { get { return Nodes.Count; } }
+		/// <summary>The child rows, counting the members not loaded yet.</summary>
+		public int NodeCount { get { return CanExpandMember ? _MemberLoader().Count() : Nodes.Count; } }
 		public bool CanExpandMember { get { return _MemberLoader != null; } }
 		public int Level { get { return Parent == null ? 0 : Parent.Level + 1; } }
 

@@ -176,6 +176,15 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 			return ( new string[]{ tagInfo.Comment } );//Add comment (may be changed to required information)
 		}
 
+		/// <summary>
+		/// A name filter (level 1) has the tree load the members of closed rows while it is applied
+		/// </summary>
+		public override void SetFilters( params Func<TreeListViewItem, bool>[] levels )
+		{
+			( (OMR_ETIP_TreeListView)_TagView ).bTextSearch = levels.Length > 1 && levels[ 1 ] != null;
+			base.SetFilters( levels );
+		}
+
 		public override void Initialize( IDriverAPIs DrvAPIs, ushort model )
 		{
 			base.Initialize( DrvAPIs, model );
