@@ -66,14 +66,8 @@ namespace BradeVel.Drivers.OMR_ETIP
 			nOMRDriverID = DriverID;
 			IDriverAPIs api = DriverAPIs(DriverID);
 			// The system group of a series other than NJ takes a plain D address; NJ takes tags only.
-			if (Group == "guidsystemdevice" && api != null && (Convert.ToUInt16(api["dev,model"]) & 0xFF) != 2)
-			{
-				DeviceControl dev = new DeviceControl();
-				dev.DriverAPIs = api;
-				dev.Group = Group;
-				return dev;
-			}
-			TagDeviceControl gui = new TagDeviceControl();
+			DriverControl gui = Group == "guidsystemdevice" && api != null && (Convert.ToUInt16(api["dev,model"]) & 0xFF) != 2
+				? (DriverControl)new DeviceControl() : new TagDeviceControl();
 			// The group's setter reads the APIs, so they come first.
 			gui.DriverAPIs = api;
 			gui.Group = Group;
