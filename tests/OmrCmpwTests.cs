@@ -121,7 +121,7 @@ namespace BradeVel.Drivers.Tests
 		public void SearchFindsTheNextLineWrappingAndWarnsOnEmptyOrNoMatch()
 		{
 			string warn = null, none = null;
-			int first = -1, second = -1;
+			int first = -1, second = -1, entered = -1;
 			Run("guiworddevice", "C10001", delegate (Form dlg)
 			{
 				ListBox list = Get<ListBox>(dlg, "lbSignalName");
@@ -138,10 +138,18 @@ namespace BradeVel.Drivers.Tests
 				search.Text = "nothing";
 				Modal.Message(delegate (string m) { none = m; });
 				find.PerformClick();
+				search.Text = "point";
+				Message key = Message.Create(search.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+				if (search.PreProcessControlMessage(ref key) != PreProcessControlState.MessageProcessed)
+				{
+					typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { key });
+				}
+				entered = dlg.Visible ? list.SelectedIndex : -1;
 				Get<Button>(dlg, "btCancle").PerformClick();
 			}, "Cancel");
 			Assert.Equal(2, first);
 			Assert.Equal(0, second);
+			Assert.Equal(1, entered);
 			Assert.Equal("Warning|Enter the text to search for.", warn);
 			Assert.Equal("Information|No signal contains the search text.", none);
 		}
@@ -169,6 +177,21 @@ namespace BradeVel.Drivers.Tests
 			});
 			Assert.False(m_open);
 			Assert.Equal(output, printed);
+		}
+
+		[Fact]
+		public void SelectOnASectionMissingFromTheFileKeepsTheAddress()
+		{
+			int count = -1;
+			string printed = Run("guiworddevice", "C30001", delegate (Form dlg)
+			{
+				count = Get<ListBox>(dlg, "lbSignalName").Items.Count;
+				Get<Button>(dlg, "btSelect").PerformClick();
+			});
+			Assert.Equal(0, count);
+			Assert.False(m_open);
+			Assert.Equal("0001", m_shown);
+			Assert.Equal("", printed);
 		}
 
 		[Fact]

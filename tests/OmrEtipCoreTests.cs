@@ -576,6 +576,29 @@ namespace BradeVel.Drivers.Tests
 			Assert.Equal(conflict, TagEntry.IsNameConflict(copied, stored));
 		}
 
+		[Fact]
+		public void EditingATagListEntryKeepsItsPlaceAndRefusesATakenKey()
+		{
+			TagEntryList list = new TagEntryList(new UpperCompare());
+			list.Add("B", "b");
+			list.Add("A", "a");
+			list.Add("C", "c");
+			list.Edit(0, "D", "d");
+			list.Edit(0, "C", "x");
+			Assert.Equal("b,d,c", String.Join(",", new string[] { (string)list.GetByArrayIndex(0), (string)list.GetByArrayIndex(1), (string)list.GetByArrayIndex(2) }));
+			Assert.Equal("b", list["B"]);
+			Assert.Equal(3, list.Count);
+		}
+
+		[Theory]
+		[InlineData("Structure.Array[1]", "Array[1]")]
+		[InlineData("Struc.Arr[1].member", ".member")]
+		[InlineData("A[1.2]", "A[1.2]")]
+		public void MemberNameIsThePartAfterTheLastIndex(string path, string member)
+		{
+			Assert.Equal(member, TagStructManage.GetMemberName(path));
+		}
+
 		[Theory]
 		[InlineData(true, "...", "1", "0001.00")]
 		[InlineData(true, "D", " 012.3 ", "00012.03")]

@@ -75,6 +75,19 @@ namespace BradeVel.Drivers.Tests
 			Assert.True(((RadioButton)page.ControlGet("rdRS232c")).Checked);
 		}
 
+		[Theory]
+		[InlineData("udTimeout", "", "[sio],timeout")]
+		[InlineData("udRetry", "x", "[sio],retry")]
+		[InlineData("udTxWait", "", "[sio],txwait")]
+		public void PortPageRevertsAnEmptyOrNonNumericEntry(string field, string text, string key)
+		{
+			DriverControl page = Page("guiportsio", key + "=5");
+			page.DoDataExchange(false);
+			page.ControlGet(field).Text = text;
+			Assert.Equal(0u, page.DoDataExchange(true));
+			Assert.Equal("5", Stored(key));
+		}
+
 		[Fact]
 		public void MachinePageStoresTheSeriesCodeAndUnitAndEnablesSubAddressForPc900Only()
 		{
@@ -89,6 +102,9 @@ namespace BradeVel.Drivers.Tests
 			page.ControlGet("NUD_UNITNO").Text = "95";
 			page.DoDataExchange(true);
 			Assert.Equal("19", Stored("[node],model"));
+			Assert.Equal("5", Stored("[node],UnitNo"));
+			page.ControlGet("NUD_UNITNO").Text = "";
+			page.DoDataExchange(true);
 			Assert.Equal("5", Stored("[node],UnitNo"));
 			((Button)page.ControlGet("pbDefault")).PerformClick();
 			Assert.Equal("00", Stored("[node],model"));

@@ -123,6 +123,8 @@ namespace BradeVel.Drivers.OMR_CMPW
 			this.tbSearch.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("tbSearch.TextAlign")));
 			this.tbSearch.Visible = ((bool)(resources.GetObject("tbSearch.Visible")));
 			this.tbSearch.WordWrap = ((bool)(resources.GetObject("tbSearch.WordWrap")));
+			this.tbSearch.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.tbSearch_PreviewKeyDown);
+			this.tbSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbSearch_KeyDown);
 			// 
 			// btSearch
 			// 
@@ -313,9 +315,8 @@ namespace BradeVel.Drivers.OMR_CMPW
                 
                 while ((strLine = objSR.ReadLine()) != strStart && strLine != null) ;
 
-                // If the end marker is never found, ReadLine returns null, IndexOf throws, and the
-                // empty catch below ends loading with whatever was already added.
-                while ((strLine = objSR.ReadLine()) != strEnd)
+                // Without an end marker the lines up to the end of the file are listed.
+                while ((strLine = objSR.ReadLine()) != strEnd && strLine != null)
 				{
                     j = 0;
                     while ((i = strLine.IndexOf("\t", j)) >= 0)
@@ -359,6 +360,9 @@ namespace BradeVel.Drivers.OMR_CMPW
 
 		private void lb_SelectedIndexChange(object sender, System.EventArgs e)
 		{
+            // An empty list has no selection, and Select then leaves the address as it is.
+            if (lbSignalName.SelectedItem == null)
+                return;
             string strLine = lbSignalName.SelectedItem.ToString();
 			// The two-character type is skipped. The one-character type "A" is handled below by
 			// starting at index 1.
@@ -419,6 +423,13 @@ namespace BradeVel.Drivers.OMR_CMPW
 			controls1.Update();
 			DeviceControl.SignalFlag = false;
 			Close ();
+		}
+
+		private void tbSearch_PreviewKeyDown(object sender, System.Windows.Forms.PreviewKeyDownEventArgs e)
+		{
+			// Enter in the search box searches; the form's AcceptButton (Select) would take it first.
+			if( e.KeyCode == Keys.Return )
+				e.IsInputKey = true;
 		}
 
 		private void tbSearch_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -203,9 +203,11 @@ namespace BradeVel.Drivers.OMR_ETIP
                 // This list is matched to tagEntryNameConflictList by index. The address
                 // replacement step relies on that pairing.
                 tagEntryNewNameConflictList = infoDlg.ConflictTagEntryList;
+                infoDlg.Dispose();
                 return true;
             }
 
+            infoDlg.Dispose();
             return false;
         }
 

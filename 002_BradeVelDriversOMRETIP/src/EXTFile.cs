@@ -95,7 +95,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 						// 1536 bytes. A value that cannot be parsed throws.
 						if ("2" == (string)m_api[string.Format("[lan],{0}", "useextfile")])
 						{
-							return (uint)((decimal.Parse((string)m_api[string.Format("[lan],{0}", "tagcapacity")])) * 1024 );
+							return (uint)((decimal.Parse((string)m_api[string.Format("[lan],{0}", "tagcapacity")], System.Globalization.CultureInfo.InvariantCulture)) * 1024 );
 						}
 					}
 				}

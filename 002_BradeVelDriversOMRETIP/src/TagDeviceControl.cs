@@ -1215,6 +1215,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 edTagName.Focus();
                 edTagName.SelectAll();
             }
+            frm.Dispose();
         }
 
 		/// <summary>

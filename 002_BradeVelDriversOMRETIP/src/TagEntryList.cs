@@ -89,20 +89,22 @@ namespace BradeVel.Drivers.OMR_ETIP
 		public void Edit(int lIndex, object key, object value)
 		{
 			// Verify the lIndex is valid.
-			if ((lIndex < 0) || (lIndex >= m_ArrayList.Count))
+			int nKeyIndex = base.IndexOfKey(key);
+			if ((lIndex < 0) || (lIndex >= m_ArrayList.Count) || (nKeyIndex >= 0 && nKeyIndex != lIndex))
 			{
 				return;
 			}
 
-			// An out-of-range index returns without change.
+			// An out-of-range index, or a key that another element holds, returns without change.
+			int nArrayIndex = m_ArrayList.IndexOf(base.GetByIndex(lIndex));
 			this.RemoveAt(lIndex);	// SortedList and ArrayList all remove it.
 			
 			// Sort the TagEntryList by a key.
 			base.Add(key, value);
 
-			// The value goes back to the same array position, so insertion order survives a change
-			// of key.
-			m_ArrayList.Insert(lIndex, value);
+			// The value goes back to the array position of the element it replaces, so insertion
+			// order survives a change of key.
+			m_ArrayList.Insert(nArrayIndex, value);
 		}
 
 		/// <summary>

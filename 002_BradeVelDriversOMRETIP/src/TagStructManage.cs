@@ -24,9 +24,9 @@ namespace BradeVel.Drivers.OMR_ETIP
                     int indmember = input.LastIndexOf('.');
                     indx = input.LastIndexOf('[');
 
-                    // The dot must come after the last '[' so that a dot inside the index, as in
+                    // The dot must come before the last '[' so that a dot inside the index, as in
                     // "A[1.2]", is not taken as a member separator.
-                    if (indmember != -1 && indmember > indx)
+                    if (indmember != -1 && indmember < indx)
                         return input.Substring(indmember + 1, input.Length - indmember - 1);
                 }
                 //Second case: Struc.Structarray[1].member, then the character at the lastindexed+1 is '.'

@@ -496,6 +496,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
             // model.
             SignalName sigdlg = new SignalName(this);
             sigdlg.ShowDialog();
+            sigdlg.Dispose();
         }
         #endregion
     }

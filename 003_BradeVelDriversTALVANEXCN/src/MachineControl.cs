@@ -286,15 +286,15 @@ namespace BradeVel.Drivers.TALVANEX_CN
 								"13","14","15","16","17","18","19","20","21"});
 			#region UpDown
 			// Unlike the serial fields, the limit is under three characters, so anything from
-			// "100" up reverts without being parsed. Empty text still reaches UInt32.Parse.
+			// "100" up reverts without being parsed. Empty, negative or non-numeric text reverts too.
 			if(NUD_UNITNO.Text.Length < 3)
 			{
 				UInt32 iUnitNoMin = 0;
 				UInt32 iUnitNoMax = 94;
-				UInt32 iUpDown = UInt32.Parse(NUD_UNITNO.Text);
+				UInt32 iUpDown;
 				// The minimum is 0, so for a UInt32 only values above 94 are rejected, and only
 				// when saving.
-				if(bSave && (iUpDown < iUnitNoMin || iUnitNoMax < iUpDown))
+				if(!UInt32.TryParse(NUD_UNITNO.Text, out iUpDown) || (bSave && (iUpDown < iUnitNoMin || iUnitNoMax < iUpDown)))
 				{
 					NUD_UNITNO.Text = decUnitNoOldVal.ToString();
 					NUD_UNITNO.Value = decUnitNoOldVal;

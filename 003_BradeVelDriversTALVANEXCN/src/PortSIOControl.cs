@@ -113,8 +113,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
 		{
 			System.Windows.Forms.NumericUpDown ctl = (System.Windows.Forms.NumericUpDown)ControlGet("udTimeout");
 			// Text longer than three characters is never parsed, so "1000" reverts without
-			// overflowing. A value of three characters or less goes to uint.Parse, which throws on
-			// empty or non-numeric text.
+			// overflowing. Empty or non-numeric text reverts too.
 			if(ctl.Text.Length > 3)
 			{
 				ctl.Text = decTimeoutOldVal.ToString();
@@ -122,10 +121,10 @@ namespace BradeVel.Drivers.TALVANEX_CN
 			}
 			else
 			{
-				uint iUpDown = uint.Parse(ctl.Text);
+				uint iUpDown;
 				// Timeout is accepted only in 1..127 and only when saving; on load the stored
 				// value is kept even if it is out of range.
-				if(bSave && (iUpDown < 1 || 127 < iUpDown))
+				if(!uint.TryParse(ctl.Text, out iUpDown) || (bSave && (iUpDown < 1 || 127 < iUpDown)))
 				{
 					ctl.Text = decTimeoutOldVal.ToString();
 					ctl.Value = decTimeoutOldVal;
@@ -148,9 +147,9 @@ namespace BradeVel.Drivers.TALVANEX_CN
 			}
 			else
 			{
-				uint iUpDown = uint.Parse(ctl.Text);
+				uint iUpDown;
 				// A uint is never below 0, so only the upper limit of 255 can reject a value here.
-				if(bSave && (iUpDown < 0 || 255 < iUpDown))
+				if(!uint.TryParse(ctl.Text, out iUpDown) || (bSave && (iUpDown < 0 || 255 < iUpDown)))
 				{
 					ctl.Text = decRetryOldVal.ToString();
 					ctl.Value = decRetryOldVal;
@@ -171,8 +170,8 @@ namespace BradeVel.Drivers.TALVANEX_CN
 			}
 			else
 			{
-				uint iUpDown = uint.Parse(ctl.Text);
-				if(bSave && (iUpDown < 0 || 255 < iUpDown))
+				uint iUpDown;
+				if(!uint.TryParse(ctl.Text, out iUpDown) || (bSave && (iUpDown < 0 || 255 < iUpDown)))
 				{
 					ctl.Text = decTxWaitOldVal.ToString();
 					ctl.Value = decTxWaitOldVal;

@@ -140,7 +140,9 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 						// text.
 						string[] strings = SplitArrayString(oTagInfo.TypeName);
 
-						if (strings.Length >= 3)
+						// A type already known by its generated name has no bracket part and is
+						// kept as it is.
+						if (strings != null && strings.Length >= 3)
 						{
 							oTagInfo.TypeName = strings[0];
 						}
@@ -232,7 +234,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 		{
 			string[] strings = SplitArrayString(DataTypeName);
 
-			if (strings.Length >= 3)
+			if (strings != null && strings.Length >= 3)
 			{
 				string strDims		= strings[2];
 				string strDataType	= strings[1];
@@ -543,7 +545,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 				// A match needs the exact prefix followed by '.', so "Motor1.X" is not taken as a
 				// member of "Motor".
-				if(nextVariableRow.ItemArray[_VariableNameIndex].ToString().Length >= strTagName.Length
+				if(nextVariableRow.ItemArray[_VariableNameIndex].ToString().Length > strTagName.Length
 					&& nextVariableRow.ItemArray[_VariableNameIndex].ToString().Substring(0, strTagName.Length) == strTagName
 					&& nextVariableRow.ItemArray[_VariableNameIndex].ToString().Substring(strTagName.Length)[0] == '.')
 				{
@@ -660,7 +662,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 					// Collects the run of consecutive rows that share the "name." prefix. Rows
 					// must be adjacent, because the scan stops at the first row that does not
 					// match.
-					while(varNameCheck.Length >= varName.Length 
+					while(varNameCheck.Length > varName.Length 
 						&& varNameCheck.Substring(0, varName.Length) == varName
 						&& varNameCheck.Substring(varName.Length)[0] == '.')
 					{
@@ -705,8 +707,13 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 						string arrayVarName			= varName.Substring(0, iIndexOpenBracket + 1);
 
-						MemberRow					= (DataRow)MemberRows[i + arrStructureMemberRows.Count];
-						varNameCheck				= MemberRow.ItemArray[_VariableNameIndex].ToString();
+						// Element rows that end the group leave no row after them to scan.
+						varNameCheck				= string.Empty;
+						if (i + arrStructureMemberRows.Count < MemberRows.Count)
+						{
+							MemberRow				= (DataRow)MemberRows[i + arrStructureMemberRows.Count];
+							varNameCheck			= MemberRow.ItemArray[_VariableNameIndex].ToString();
+						}
 
 						while(varNameCheck.Length >= arrayVarName.Length 
 							&& varNameCheck.Substring(0, arrayVarName.Length) == arrayVarName)
@@ -765,9 +772,13 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 					// keys so that the comparison in SearchForExistingStructure holds.
 					string[] strings = SplitArrayString(MemberRow[_DataTypeIndex].ToString());
 
-					if (strings.Length >= 3)
+					if (strings != null && strings.Length >= 3)
 					{
 						oTagInfo.TypeName = strings[0];
+					}
+					else
+					{
+						oTagInfo.TypeName = MemberRow[_DataTypeIndex].ToString();
 					}
 				}
 				else if (oTagInfo.Type == (uint)TagDataType.TypeID.String)
@@ -809,6 +820,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 				// Once the box is checked, later structures keep their "STRUCT__n" name without a
 				// prompt.
 				_bAutoNameStructure	= oStructureDialog.cbAutoAssignName.Checked;
+				oStructureDialog.Dispose();
 			}
 
 			_ImportDataTypeList[oNewDataType.Name] = oNewDataType;

@@ -300,7 +300,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 			this.nowChangeSelect = true;
 			try
 			{
-				foreach( TreeListViewItem trItem in prevSelectedItems )
+				foreach( TreeListViewItem trItem in prevSelectedItemsArray )
 				{
 					// Items missing from the rebuilt list, because they were filtered out or
 					// collapsed, stay unselected.
