@@ -26,19 +26,19 @@ namespace BradeVel.Drivers.OMR_CMPW
 		private System.ComponentModel.Container components = null;
 		private bool bPaint;
 
-		private DeviceControl controls1 = new DeviceControl ();
+		private DeviceControl deviceControl;
 
-		public SignalName (DeviceControl controls2)
+		public SignalName (DeviceControl owner)
 		{
 			//
 			// Windows Form 디자이너 지원에 필요합니다.
 			//
 			InitializeComponent ();
-			controls1 = controls2;
+			deviceControl = owner;
 			// Save the address before ControlInitialize, because its initial selection fires
-			// SelectedIndexChanged, which overwrites controls1.strAddress; cancelling restores
+			// SelectedIndexChanged, which overwrites deviceControl.strAddress; cancelling restores
 			// this saved value.
-			oldstrAddress = controls1.strAddress;
+			oldstrAddress = deviceControl.strAddress;
 
 			m_resxString = new ResourceManager ("BradeVel.Drivers.OMR_CMPW.String", Assembly.GetExecutingAssembly());   
 			ControlInitialize ();
@@ -253,16 +253,16 @@ namespace BradeVel.Drivers.OMR_CMPW
 			// 파일을 읽어와서 리스트 박스에 표현한다.
 			try
 			{
-				StreamReader objSR = File.OpenText(controls1.path);
+				StreamReader objSR = File.OpenText(deviceControl.path);
 				string strLine;
                 string strStart = null, strEnd = null;
                 int i, j, k;
 
 				// 신호명을 읽기 시작할 시그날을 설정한다.
-                switch (controls1.strDeviceType)
+                switch (deviceControl.strDeviceType)
                 {
                     case "C0":
-                        if (controls1.BitFlag == true)
+                        if (deviceControl.BitFlag == true)
                         {
                             strStart = "[C0-SigData]-B"; strEnd = "[C0-SigDataEnd]-B";
                         }
@@ -333,19 +333,19 @@ namespace BradeVel.Drivers.OMR_CMPW
 				objSR.Close();
 
 				// 강제로 스크롤 바가 자동으로 정위치를 찾게하기위한 방법
-				string strSearchKeyWord = controls1.strAddress;
-				if( controls1.BitFlag == true ) //bit타입이면
+				string strSearchKeyWord = deviceControl.strAddress;
+				if( deviceControl.BitFlag == true ) //bit타입이면
 				{
                     // For bit types the last three characters are dropped, so "0123.05" becomes
                     // "0123". The exception is C0 whose fourth character is "1". This needs at
                     // least four characters.
-                    if (controls1.strDeviceType != "C0" || strSearchKeyWord.Substring(3, 1) != "1")
+                    if (deviceControl.strDeviceType != "C0" || strSearchKeyWord.Substring(3, 1) != "1")
     					strSearchKeyWord = strSearchKeyWord.Substring(0, strSearchKeyWord.Length - 3);
 				}
 
                 // List lines begin with the device type, so "C1" + "0123" gives "C10123" to match
                 // against.
-                strSearchKeyWord = controls1.strDeviceType + strSearchKeyWord;
+                strSearchKeyWord = deviceControl.strDeviceType + strSearchKeyWord;
 
 				if( SearchIdentifer(strSearchKeyWord, true) == false ) //일치하는 것이 없으면
                     lbSignalName.SelectedIndex = 0;
@@ -368,10 +368,10 @@ namespace BradeVel.Drivers.OMR_CMPW
 			// starting at index 1.
 			string strAddress = strLine.Substring(2, 4);
 
-            if (controls1.strDeviceType == "A")
+            if (deviceControl.strDeviceType == "A")
                 strAddress = strLine.Substring(1, 4);
 
-			if( controls1.BitFlag != false ) //bit타입이라면
+			if( deviceControl.BitFlag != false ) //bit타입이라면
             {
                 // The line needs at least seven characters. A dot at index 6 means the line
                 // already holds a bit address. Otherwise ".00" is appended.
@@ -383,10 +383,10 @@ namespace BradeVel.Drivers.OMR_CMPW
 
 			// This writes to the caller's control on every selection change, including search
 			// hits, so the control previews the choice until Cancel.
-			controls1.strAddress = strAddress;
+			deviceControl.strAddress = strAddress;
 
-			controls1.Invalidate();
-			controls1.Update();
+			deviceControl.Invalidate();
+			deviceControl.Update();
 
   		}
 
@@ -418,9 +418,9 @@ namespace BradeVel.Drivers.OMR_CMPW
 
 		private void btCancle_Click(object sender, System.EventArgs e)
 		{
-			controls1.strAddress = oldstrAddress;
-			controls1.Invalidate();
-			controls1.Update();
+			deviceControl.strAddress = oldstrAddress;
+			deviceControl.Invalidate();
+			deviceControl.Update();
 			DeviceControl.SignalFlag = false;
 			Close ();
 		}
@@ -484,7 +484,7 @@ namespace BradeVel.Drivers.OMR_CMPW
                     {
                         lbSignalName.SetSelected(j, true);
                         // Selecting here raises SelectedIndexChanged, which updates
-                        // controls1.strAddress.
+                        // deviceControl.strAddress.
                         lbSignalName.SelectedIndex = j;
                         return true;
                     }
