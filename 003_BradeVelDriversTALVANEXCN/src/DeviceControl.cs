@@ -157,7 +157,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
         /// 機種毎のデバイスグループ名
         /// 〔例〕guiworddevice:ワードデバイスタイプ
         ///       [guibitdevice:ビットデバイスタイプ]
-        ///       [guisystemdevice:システムデバイスタイプ]
+        ///       [guidsystemdevice:システムデバイスタイプ]
         /// </param>
         /// <param name="usModel">機種名</param>
         /// <param name="strAddress">デバイス名(文字列)</param>
@@ -186,7 +186,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
                 ComboDeviceType.Items.Add("...");     m_Tbl[0] = "...";
             }
             /*CN*/
-            if(((0<=this.usModelSeries) && (6>=this.usModelSeries)) || (this.usModelSeries == (ushort)(Controller_Model.ALLFREE)))
+            if((((ushort)(Controller_Model.ALL0H)<=this.usModelSeries) && ((ushort)(Controller_Model.FCS23A)>=this.usModelSeries)) || (this.usModelSeries == (ushort)(Controller_Model.ALLFREE)))
             {
                 ComboDeviceType.Items.Add("1S");    m_Tbl[1] = "1S";
                 ComboDeviceType.Items.Add("2S");    m_Tbl[2] = "2S";
@@ -223,7 +223,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
             }
             // The SDF button is enabled only for real models, excluding ALL0H (0) and ALLFREE
             // (21), which have no SDF file in the switch below.
-            if((0<this.usModelSeries) && ((ushort)(Controller_Model.ALLFREE)>this.usModelSeries))
+            if(((ushort)(Controller_Model.ALL0H)<this.usModelSeries) && ((ushort)(Controller_Model.ALLFREE)>this.usModelSeries))
             {
                 bnDetails.Enabled = true;
             }
@@ -243,8 +243,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
                 return UInt32.MaxValue;
             }
 
-            object obj = m_api["dev,model"];
-            ushort usModel = Convert.ToUInt16(obj);
+            ushort usModel = Convert.ToUInt16(m_api["dev,model"]);
             string strAddress;
             byte[] data = null;
             ushort usDevType;
