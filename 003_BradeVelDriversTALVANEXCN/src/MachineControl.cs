@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BradeVel.Drivers.TALVANEX_CN
 {
 	/// <summary>
-	/// MachineControlStandard の概要の説明です。
+	/// MachineControl の概要の説明です。
 	/// </summary>
 	public class MachineControl : BradeVel.BaseClasses.EditDriver.DriverControl
 	{

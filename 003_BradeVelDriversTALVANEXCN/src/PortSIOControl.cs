@@ -3,7 +3,7 @@ using System;
 namespace BradeVel.Drivers.TALVANEX_CN
 {
 	/// <summary>
-	/// PortSIOControlStandard の概要の説明です。
+	/// PortSIOControl の概要の説明です。
 	/// </summary>
 	public class PortSIOControl : BradeVel.BaseClasses.EditDriver.PortSIOControl
 	{

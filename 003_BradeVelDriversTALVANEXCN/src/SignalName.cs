@@ -16,14 +16,14 @@ namespace BradeVel.Drivers.TALVANEX_CN
 		private System.Windows.Forms.Button btSelect;
 		private System.Windows.Forms.Button btCancle;
 
-		private DeviceControl controls1;
+		private DeviceControl deviceControl;
 		/// <summary> What the list lines begin with before the address: the type text, none for "...". </summary>
 		private string strPrefix;
 
-		public SignalName(DeviceControl controls2)
+		public SignalName(DeviceControl owner)
 		{
 			InitializeComponent();
-			controls1 = controls2;
+			deviceControl = owner;
 			ControlInitialize();
 		}
 
@@ -89,12 +89,12 @@ namespace BradeVel.Drivers.TALVANEX_CN
 		public void ControlInitialize()
 		{
 			// The type text of the page's code: 0 "...", 1 to 7 "1S" to "7S", 17 to 36 "1CH" to "20CH".
-			ushort usDevType = controls1.usDevType;
+			ushort usDevType = deviceControl.usDevType;
 			string strDeviceType = usDevType == 0 ? "..." : usDevType <= 7 ? usDevType + "S" : (usDevType - 16) + "CH";
 			strPrefix = strDeviceType == "..." ? "" : strDeviceType;
 			string strStart = "[" + strDeviceType + "-SigData]", strEnd = "[" + strDeviceType + "-SigDataEnd]";
 			string strLine;
-			using (StreamReader objSR = File.OpenText(controls1.strPath))
+			using (StreamReader objSR = File.OpenText(deviceControl.strPath))
 			{
 				while ((strLine = objSR.ReadLine()) != strStart && strLine != null) ;
 				while (strLine != null && (strLine = objSR.ReadLine()) != strEnd && strLine != null)
@@ -103,7 +103,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
 
 			for (int i = 0; i < lbSignalName.Items.Count; i++)
 			{
-				if (LineAddress(i) == controls1.EditAddress.Text)
+				if (LineAddress(i) == deviceControl.EditAddress.Text)
 				{
 					lbSignalName.SelectedIndex = i;
 					return;
@@ -122,7 +122,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
 			string strAddress = lbSignalName.Items[index].ToString().Split(' ', '\t')[0];
 			strAddress = strAddress.Substring(Math.Min(strPrefix.Length, strAddress.Length));
 			int iDot = strAddress.IndexOf('.');
-			if (controls1.BitFlag)
+			if (deviceControl.BitFlag)
 				return iDot < 0 ? strAddress + ".0" : strAddress;
 			return iDot < 0 ? strAddress : strAddress.Substring(0, iDot);
 		}
@@ -130,7 +130,7 @@ namespace BradeVel.Drivers.TALVANEX_CN
 		private void btSelect_Click(object sender, System.EventArgs e)
 		{
 			if (lbSignalName.SelectedIndex >= 0)
-				controls1.EditAddress.Text = LineAddress(lbSignalName.SelectedIndex);
+				deviceControl.EditAddress.Text = LineAddress(lbSignalName.SelectedIndex);
 			DialogResult = DialogResult.OK;
 		}
 	}
