@@ -127,9 +127,9 @@ namespace BradeVel.Drivers.OMR_ETIP
             IDictionaryEnumerator tagEntryCopyEnumerator = null;
             // Buffer layout: the UTF-16 header text, then a big-endian 2-byte entry count, then
             // the entries back to back. MergeExtraSoftPLCInfo reads it in the same order.
-            byte[] tagName = Encoding.Unicode.GetBytes(CONST_HEADER);
+            byte[] header = Encoding.Unicode.GetBytes(CONST_HEADER);
             // The extra 2 bytes hold the entry count.
-            int nCopyDataSize = tagName.Length + 2;
+            int nCopyDataSize = header.Length + 2;
             tagEntryCopyEnumerator = tagEntryCopyHashTable.GetEnumerator();
             while (tagEntryCopyEnumerator.MoveNext())
             {
@@ -145,9 +145,9 @@ namespace BradeVel.Drivers.OMR_ETIP
             Data = new byte[nCopyDataSize];
             int nIdx = 0;
 
-            for (i = 0; i < tagName.Length; i++)
+            for (i = 0; i < header.Length; i++)
             {
-                Data[nIdx++] = tagName[i];
+                Data[nIdx++] = header[i];
             }
             // Only the low 16 bits of the count are written, so more than 65535 entries would
             // wrap.
@@ -282,11 +282,11 @@ namespace BradeVel.Drivers.OMR_ETIP
             ArrayList tagEntryNameConflictArrayList = new ArrayList();
 
             #region Fileヘッダの確認
-            byte[] tagName = Encoding.Unicode.GetBytes(CONST_HEADER);
+            byte[] header = Encoding.Unicode.GetBytes(CONST_HEADER);
             // A header mismatch returns 100 before anything is changed.
-            for (i = 0; i < tagName.Length; i++)
+            for (i = 0; i < header.Length; i++)
             {
-                if (Data[nIdx++] != tagName[i])
+                if (Data[nIdx++] != header[i])
                 {
                     return 100;
                 }
@@ -294,15 +294,15 @@ namespace BradeVel.Drivers.OMR_ETIP
             #endregion
 
             #region コピーデータの常駐
-            UInt16 usLength = 0;
+            UInt16 usEntryCount = 0;
             // This is the big-endian entry count that ObtainExtraSoftPLCInfo writes.
-            usLength = (ushort)((Data[nIdx++] << 8)); // High bits
-            usLength += Data[nIdx++];                // Low bits
+            usEntryCount = (ushort)((Data[nIdx++] << 8)); // High bits
+            usEntryCount += Data[nIdx++];                // Low bits
 
             // From here on, nDataSize counts the bytes still unread. It is passed to each
             // TagEntryCopy as its length.
             nDataSize = nDataSize - nIdx;
-            for (UInt16 i1 = 0; i1 < usLength; i1++)
+            for (UInt16 i1 = 0; i1 < usEntryCount; i1++)
             {
                 TagEntryCopy tagEntryCopy = null;
                 try
@@ -360,7 +360,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     }
                     #endregion
 
-                    if ((UInt16)TAG_STATUS.SUCCESS != (UInt16)tagData.CreateTagEntry(
+                    if (TAG_STATUS.SUCCESS != tagData.CreateTagEntry(
                                                                                                 tagEntryCopy.m_strTagName,
                                                                                                 tagEntryCopy.m_eDataType,
                                                                                                 tagEntryCopy.m_usArrayCnt,
@@ -423,8 +423,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     continue;
                 }
 
-                TagEntry oldXX = tagData.GetTagEntry(k);
-                if (TagEntry.IsNameConflict(cpTagEntry, oldXX))
+                if (TagEntry.IsNameConflict(cpTagEntry, tagData.GetTagEntry(k)))
                 {
                     tagEntryNameConflictArrayList.Add(cpTagEntry);
                     continue;
@@ -440,7 +439,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 // Cancelling the rename dialog aborts the whole merge with 100, and nothing has
                 // been added to the tag data yet.
                 if (!RenameConflict(
-                                                    (PLC_SERIES)(UInt16)(Model & 0x00ff),
+                                                    (PLC_SERIES)(Model & 0x00ff),
                                                     tagData,
                                                     tagEntryAddHashTable,
                                                     tagEntryNameConflictArrayList,
@@ -467,7 +466,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 {
                     TAG_STATUS eNewErr = tagData.AddTagEntry((TagEntry)newTagEntryAdd.Value, out ulErrID);
 
-                    if ((UInt16)TAG_STATUS.SUCCESS != (UInt16)eNewErr)
+                    if (TAG_STATUS.SUCCESS != eNewErr)
                     {
                         // The first add that fails shows the error and returns 100. Entries
                         // already added stay in the tag data but are not saved.
@@ -557,7 +556,7 @@ namespace BradeVel.Drivers.OMR_ETIP
         /// This is the default StringBuilder capacity for DeviceItemToString, in chars. It can be
         /// changed through SetDeviceStringSize.
         /// </summary>
-        private ushort m_usDeviceStringSize = (ushort)32;
+        private ushort m_usDeviceStringSize = 32;
 
         public DriverAPIs()
         {
@@ -597,7 +596,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     // Every native call goes through reflection on m_mod, so CreateDriver must
                     // have run first. Before that, m_mod is null and this getter returns null.
                     StringBuilder strBuf = new StringBuilder((int)ulLen);
-                    m_mod.GetMethod("GetProperty").Invoke(null, new object[] { (uint)m_h, strKey, strBuf, ulLen });
+                    m_mod.GetMethod("GetProperty").Invoke(null, new object[] { m_h, strKey, strBuf, ulLen });
                     // An empty result and a failed call both give null, so callers cannot tell
                     // them apart.
                     return strBuf.ToString() == "" ? null : strBuf.ToString();
@@ -628,11 +627,10 @@ namespace BradeVel.Drivers.OMR_ETIP
                 // Null is sent to the driver as an empty string.
                 if (value == null)
                 {
-                    string strVal = "";
-                    m_mod.GetMethod("SetProperty").Invoke(null, new object[] { (uint)m_h, strKey, strVal });
+                    m_mod.GetMethod("SetProperty").Invoke(null, new object[] { m_h, strKey, "" });
                     return;
                 }
-                m_mod.GetMethod("SetProperty").Invoke(null, new object[] { (uint)m_h, strKey, value.ToString() });
+                m_mod.GetMethod("SetProperty").Invoke(null, new object[] { m_h, strKey, value.ToString() });
             }
         }
 
@@ -668,7 +666,7 @@ namespace BradeVel.Drivers.OMR_ETIP
         /// <remarks>作成不要</remarks>
         public virtual uint ReleaseDriver()
         {
-            return (uint)m_mod.GetMethod("ReleaseDriver").Invoke(null, new object[] { (uint)m_h });
+            return (uint)m_mod.GetMethod("ReleaseDriver").Invoke(null, new object[] { m_h });
         }
 
         /// <summary>
@@ -688,7 +686,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             fixed (uint* pulEnumCount = &EnumCount)
             {
                 uint* pulStringMax = &ulStringMax;
-                ulRet = (uint)m_mod.GetMethod("EnumPropertyCount").Invoke(null, new object[] { (uint)m_h, Group, (IntPtr)pulEnumCount, (IntPtr)pulStringMax });
+                ulRet = (uint)m_mod.GetMethod("EnumPropertyCount").Invoke(null, new object[] { m_h, Group, (IntPtr)pulEnumCount, (IntPtr)pulStringMax });
                 // The driver reports the longest key length here, and that length sizes the
                 // buffers for later EnumProperty calls.
                 SetStringMaxSize(ulStringMax);
@@ -712,11 +710,11 @@ namespace BradeVel.Drivers.OMR_ETIP
             // This call is made to refresh m_usStringMaxSize before the buffer is allocated. Its
             // count result is not used.
             EnumPropertyCount(Group, out ulMaxStringSize);
-            StringBuilder sbKey = new StringBuilder((int)m_usStringMaxSize);
+            StringBuilder sbKey = new StringBuilder(m_usStringMaxSize);
 
             uint ulRet = (uint)m_mod.GetMethod("EnumProperty").Invoke(null,
             new object[] {
-                (uint)m_h,
+                m_h,
                 Group,
                 Index,
                 sbKey,
@@ -743,11 +741,11 @@ namespace BradeVel.Drivers.OMR_ETIP
             // The buffer is sized from the driver's reported property size. That call's status is
             // ignored, so a failure leaves the size at 0.
             GetPropertySize(Key, out usStringSize);
-            StringBuilder sbVal = new StringBuilder((int)usStringSize);
+            StringBuilder sbVal = new StringBuilder(usStringSize);
 
             uint ulRet = (uint)m_mod.GetMethod("GetDefaultProperty").Invoke(null,
             new object[] {
-                (uint)m_h,
+                m_h,
                 Key,
                 sbVal,
                 usStringSize
@@ -778,7 +776,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             {
                 ulRet = (uint)m_mod.GetMethod("GetDefaultAddress").Invoke(null,
                 new object[] {
-                        (uint)m_h,
+                        m_h,
                         Model,
                         Type,
                         (IntPtr)DeviceItemArray,
@@ -805,7 +803,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 ushort* pusStringSize = &usStringSize;
                 ulRet = (uint)m_mod.GetMethod("EnumConnectTypeCount").Invoke(null,
                     new object[] { 
-                        (uint)m_h,
+                        m_h,
                         (IntPtr)ulEnumCount,
                         (IntPtr)pusStringSize
                 });
@@ -834,7 +832,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             uint ulRet;
             fixed (uint* ulConnectMax = &ConnectMax)
             {
-                StringBuilder sbKey = new StringBuilder((int)m_usStringMaxSize);
+                StringBuilder sbKey = new StringBuilder(m_usStringMaxSize);
                 ulRet = (uint)m_mod.GetMethod("EnumConnectType").Invoke(null, new object[]{
                     m_h,
                     Index,
@@ -869,7 +867,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             {
                 ulRet = (uint)m_mod.GetMethod("StringToDeviceItem").Invoke(null,
                 new object[] {
-                        (uint)m_h,
+                        m_h,
                         Model,
                         DeviceAddr,
                         (IntPtr)DeviceItemArray,
@@ -973,7 +971,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             ushort usStringSize = DeviceStringSize();
             fixed (byte* DeviceItemSt = DeviceItem)
             {
-                StringBuilder sbDeviceAddr = new StringBuilder((int)usStringSize);
+                StringBuilder sbDeviceAddr = new StringBuilder(usStringSize);
                 uint ulRet = (uint)m_mod.GetMethod("DeviceItemToString").Invoke(null, new object[]{
                     m_h,
                     Model,
@@ -1046,7 +1044,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 {
                     ulRet = (uint)m_mod.GetMethod("GetFirstAddress").Invoke(null,
                     new object[] {
-                        (uint)m_h,
+                        m_h,
                         Model,
                         (IntPtr)DeviceItemSt,
                         (IntPtr)DeviceItemStFirst,
@@ -1081,7 +1079,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 {
                     ulRet = (uint)m_mod.GetMethod("GetLastAddress").Invoke(null,
                         new object[] {
-                            (uint)m_h,
+                            m_h,
                             Model,
                             (IntPtr)DeviceItemSt,
                             (IntPtr)DeviceItemStLast,
@@ -1202,7 +1200,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                             (IntPtr)DeviceItemSt,
                             ItemCount,
                             (IntPtr)DeviceItemStArray,
-                            (uint)(usSize*ItemCount),
+                            usSize*ItemCount,
                             Interval,
                             AccessSize
                     });
@@ -1258,7 +1256,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     StringBuilder sbDeviceAddress = new StringBuilder(usDeviceAddressSize);
                     StringBuilder sbColumn = new StringBuilder(usColumnSize);
                     ulRet = (UInt32)m_mod.GetMethod("GetDeviceMapHeader").Invoke(null, new object[]{
-                        (UInt32)m_h,
+                        m_h,
                         Model,
                         (IntPtr)ulDeviceItemType,
                         sbDeviceAddress,
@@ -1272,7 +1270,6 @@ namespace BradeVel.Drivers.OMR_ETIP
 
                     DeviceAddress = sbDeviceAddress.ToString();
 
-                    Hashtable htSplit = new Hashtable();
                     // The column header string is comma-separated and is split into Column through
                     // CsvRecord.
                     EditDriver.CsvRecord record = new EditDriver.CsvRecord(sbColumn.ToString());
@@ -1359,7 +1356,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                     StringBuilder sbRow = new StringBuilder((int)nPossible * (int)(MaxHeadLength + 1));
 
                     EditDriver.CsvRecord record = new EditDriver.CsvRecord();
-                    byte b0 = 0;
+                    byte uBdMapGrpSize = 0;
 
                     while (record.GetCols() < LineLen)
                     {
@@ -1375,12 +1372,12 @@ namespace BradeVel.Drivers.OMR_ETIP
                             Model,
                             (IntPtr)ulDeviceItemType,
                             (UInt32)(StartLen + record.GetCols()),
-                            (UInt32)usLineSize,
+                            usLineSize,
                             (IntPtr)(pLineBitMap + record.GetCols()),
                             sbRow,
-                            (ushort)(usHeaderSize),   // ヘッダ値の要素数  = パターン数 × (ヘッダ足し算値+終端記号)
+                            usHeaderSize,   // ヘッダ値の要素数  = パターン数 × (ヘッダ足し算値+終端記号)
                             AccessSize,
-                            b0                        //未使用
+                            uBdMapGrpSize             //未使用
                         });
 
                         // A failure stops the loop and returns the status. Row then holds only the
@@ -1429,7 +1426,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             {
                 fixed (byte* ulDeviceItem = DeviceItem)
                 {
-                    byte b0 = 0;
+                    byte uBdMapGrpSize = 0;
                     ulRet = (UInt32)m_mod.GetMethod("DeviceMapToDeviceItem").Invoke(null, new object[]{
                         m_h,
                         Model,
@@ -1439,7 +1436,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                         (IntPtr)ulDeviceItem,
                         DeviceItemSize(),
                         AccessSize,
-                        b0                 // 未使用
+                        uBdMapGrpSize      // 未使用
                     });
                     return ulRet;
                 }
@@ -1471,7 +1468,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 {
                     fixed (UInt32* ulRow = &Row)
                     {
-                        byte b0 = 0;
+                        byte uBdMapGrpSize = 0;
                         ulRet = (UInt32)m_mod.GetMethod("DeviceItemToDeviceMap").Invoke(null, new object[]{
                             m_h,
                             Model,
@@ -1479,7 +1476,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                             (IntPtr)ulColumn,
                             (IntPtr)ulRow,
                             AccessSize,
-                            b0
+                            uBdMapGrpSize
                         });
                     }
                 }
@@ -1495,7 +1492,7 @@ namespace BradeVel.Drivers.OMR_ETIP
             fixed (ushort* pusValsize = &Valsize)
             {
                 return (uint)m_mod.GetMethod("GetPropertySize").Invoke(null, new object[]{
-                    (uint)m_h,
+                    m_h,
                     Key,
                     (IntPtr)pusValsize
                 });
@@ -1505,7 +1502,7 @@ namespace BradeVel.Drivers.OMR_ETIP
         public virtual uint InQuiry(string Key)
         {
             return (uint)m_mod.GetMethod("InQuiry").Invoke(null, new object[]{
-                                                                            (uint)m_h,
+                                                                            m_h,
                                                                             Key
                                                                         });
         }
@@ -1952,7 +1949,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 Data = null;
                 int i = 0;
                 int pDst = 0;
-                byte[] pCPU15Setting = null;
+                byte[] entryBytes = null;
                 Encoding enc = Encoding.Unicode;
 
                 Data = new byte[this.GetByteSize()];
@@ -2000,10 +1997,10 @@ namespace BradeVel.Drivers.OMR_ETIP
 
                 // This encodes with the same UTF-16 (Encoding.Unicode) that the byte[] constructor
                 // decodes with, so the byte count matches the stored lengths.
-                pCPU15Setting = enc.GetBytes(strEntry);
-                for (i = 0; i < pCPU15Setting.Length; i++)
+                entryBytes = enc.GetBytes(strEntry);
+                for (i = 0; i < entryBytes.Length; i++)
                 {
-                    Data[pDst++] = pCPU15Setting[i];
+                    Data[pDst++] = entryBytes[i];
                 }
 
                 Data[pDst++] = (byte)(Convert.ToInt32(this.m_usStructArray) & 0x00ff);              // byte
@@ -2020,7 +2017,7 @@ namespace BradeVel.Drivers.OMR_ETIP
                 // Non-public entries use the upper-cased name plus ":N" as the key, while public
                 // entries keep their case and use ":G". So "abc" and "ABC" collide only when they
                 // are non-public.
-                if ((ushort)this.m_eValKind != (ushort)VAL_KIND.PUBLIC)
+                if (this.m_eValKind != VAL_KIND.PUBLIC)
                 {
                     strName = this.m_strTagName.ToUpper() + ":" + "N";
                 }

@@ -66,7 +66,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 			nOMRDriverID = DriverID;
 			IDriverAPIs api = DriverAPIs(DriverID);
 			// The system group of a series other than NJ takes a plain D address; NJ takes tags only.
-			DriverControl gui = Group == "guidsystemdevice" && api != null && (Convert.ToUInt16(api["dev,model"]) & 0xFF) != 2
+			DriverControl gui = Group == "guidsystemdevice" && api != null && (Convert.ToUInt16(api["dev,model"]) & 0xFF) != (UInt16)PLC_SERIES.OMR_ETIP_EN_MODEL_NJ
 				? (DriverControl)new DeviceControl() : new TagDeviceControl();
 			// The group's setter reads the APIs, so they come first.
 			gui.DriverAPIs = api;
