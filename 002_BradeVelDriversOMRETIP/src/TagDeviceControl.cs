@@ -1134,7 +1134,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 		{
 			int intStart = EditAddress.SelectionStart;
 			int intLen = EditAddress.SelectionLength;
-			string strAddress = EditAddress.Text.ToString();
+			string strAddress = EditAddress.Text;
 
 			// Caret at the start with no selection has nothing to delete; returning avoids
 			// Remove(-1, 1).
@@ -1226,7 +1226,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 		{
 			int intStart = EditAddress.SelectionStart;
 			int intLen = EditAddress.SelectionLength;
-			string strAddress = EditAddress.Text.ToString();
+			string strAddress = EditAddress.Text;
 
 			if ( intLen > 0)
 			{
@@ -1248,7 +1248,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 		public virtual void ControlInitialize(string strGroup, ushort usModel, string strAddress)
 		{
 			//ドライバごとに初期化処理が記述できるように仮想関数としています。
-			if ((usModel & 0xFF) == 2)
+			if ((usModel & 0xFF) == (int)PLC_SERIES.OMR_ETIP_EN_MODEL_NJ)
 			{
 				return;
 			}
@@ -1383,10 +1383,10 @@ namespace BradeVel.Drivers.OMR_ETIP
 
 			usModel = Convert.ToUInt16(m_api["dev,model"]);
 			// The high byte of the model is the maker code used to look up tag data; the low byte
-			// selects the series, and 2 takes the dedicated path.
+			// selects the series, and NJ takes the dedicated path.
 			usMakerCode = (ushort)((usModel & 0xFF00) >> 8);
 
-			if ((usModel & 0xFF) == 2)
+			if ((usModel & 0xFF) == (int)PLC_SERIES.OMR_ETIP_EN_MODEL_NJ)
 			{
 				//ＮＪシリーズの場合は専用処理
 				return DoDataExchangeNJ(bSave, usModel);
@@ -1447,7 +1447,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 					}
 					// A tag name that already parses as a plain address under model 0 is refused,
 					// so a tag cannot be mistaken for a device address.
-					if (m_api.StringToDeviceItem((ushort)0, sAddress, out abDeviceItem, IsBitDevice) == 0)
+					if (m_api.StringToDeviceItem(0, sAddress, out abDeviceItem, IsBitDevice) == 0)
 					{
 						edTagName.Focus();
 						edTagName.SelectAll();
@@ -1512,8 +1512,8 @@ namespace BradeVel.Drivers.OMR_ETIP
 				// Load path: parsing and re-formatting with model 0 gives a canonical string;
 				// bytes 2 and 3 of the device item form a little-endian device code (for example
 				// 0x82, 0x00 gives 130), which is looked up in m_Tbl to find the combo entry.
-				if (m_api.StringToDeviceItem((ushort)0, sAddress, out abDeviceItem, IsBitDevice) == 0
-					&& m_api.DeviceItemToString((ushort)0, abDeviceItem, out sAddress, IsBitDevice) == 0)
+				if (m_api.StringToDeviceItem(0, sAddress, out abDeviceItem, IsBitDevice) == 0
+					&& m_api.DeviceItemToString(0, abDeviceItem, out sAddress, IsBitDevice) == 0)
 				{
 					uint uiDevice = 0;
 
@@ -1549,7 +1549,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 					{
 						rdSpecTag.Checked = true;
 						RadioSpecTag_Click( null, null );
-						edTagName.Text = (string)sAddress;
+						edTagName.Text = sAddress;
 						// 初期デバイス作成
 						if (Group == "guibitdevice")
 						{
@@ -1636,7 +1636,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 			}
 			else
 			{
-				// Series 2 has no plain address form, so only tag entry is enabled.
+				// The NJ series has no plain address form, so only tag entry is enabled.
 				rdSpecTag.Checked = true;
 				RadioSpecTag_Click( null, null );
 				//アドレスタグは存在しないので非アクティブにする
@@ -1673,7 +1673,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 						if ((Group != "guidsystemdevice") || m_api.IsSystemDeviceItem(abDeviceItem))
 						{
 							//タグネームに入力アドレスをさせる
-							edTagName.Text = (string)sAddress;
+							edTagName.Text = sAddress;
 							return 0;
 						}
 					}
@@ -1707,7 +1707,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 				m_api["dev,address"] = sAddress;
 
 				// Re-entering with the stored default reaches the acceptance branch above; on
-				// series 2 this routes back here.
+				// the NJ series this routes back here.
 				return DoDataExchange( bSave );
 			}
 			return 0xFFFFFFFF;

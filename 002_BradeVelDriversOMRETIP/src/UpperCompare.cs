@@ -46,7 +46,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 			string strx = x.ToString().Substring(0,iLenX);
 			string stry = y.ToString().Substring(0,iLenY);
 
-			return string.CompareOrdinal(strx.ToString(), stry.ToString());
+			return string.CompareOrdinal(strx, stry);
 		}
 
 		#endregion
