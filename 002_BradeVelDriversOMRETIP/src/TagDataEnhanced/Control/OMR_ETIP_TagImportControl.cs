@@ -38,7 +38,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 			base.Dispose( disposing );
 		}
 
-		#region Simulation TagSimulationControl added to add "Paste Tags" button
+		#region Component Designer generated code, with the added "Paste Tags" button
 
 		private void InitializeComponent()
 		{

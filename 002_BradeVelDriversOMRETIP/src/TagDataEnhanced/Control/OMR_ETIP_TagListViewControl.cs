@@ -365,7 +365,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 					// against filters[0] only.
 					for( int j = 0; j < _List.Count; j++ )
 					{
-						bool deby2 = true;
+						bool bMatch = true;
 						TreeListViewItem item = (TreeListViewItem)_List[ j ];
 						if( item != null )
 						{
@@ -373,23 +373,23 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Control
 							if( level < filters.Length  && filters[ level ] != null
 										&& !filters[ level ].IsMatch( item ) )
 							{
-								deby2 = false;
+								bMatch = false;
 							}
 
 							//Handle scope name text match
-							if( deby2 && level < 2 && filters.Length > 1 && filters[ 1 ] != null )
+							if( bMatch && level < 2 && filters.Length > 1 && filters[ 1 ] != null )
 							{
 								if( item.NodeCount == 0 || ( item.NodeCount > 0 && level == 1 ) )
 								{
 									if( !filters[ 1 ].IsMatch( item ) )
 									{
-										deby2 = false;
+										bMatch = false;
 									}
 								}
 							}
 
 							//filtering
-							if( deby2 )
+							if( bMatch )
 							{
 								trv.Add( item );
 							}

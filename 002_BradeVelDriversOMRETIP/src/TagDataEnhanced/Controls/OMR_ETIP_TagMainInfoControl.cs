@@ -43,7 +43,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls
 			}
 			base.Dispose( disposing );
 		}
-		#region Simulation by Component Designer
+		#region Component Designer generated code
 
 		/// <summary>
 		/// Initialization of control member

@@ -44,7 +44,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls.VirtualMode
 			base.Dispose( disposing );
 		}
 
-		#region Simulation by Component Designer
+		#region Component Designer generated code
 		/// <summary>
 		/// Initialization of member fields
 		/// </summary>
@@ -82,7 +82,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls.VirtualMode
 		/// <summary>
 		/// Whether to display the member column in the tree list view when displaying from another driver
 		/// </summary>
-		/// <returns>var_CommentDisp</returns>
+		/// <returns>true: the comment column is shown</returns>
 		protected override bool GetTreeListViewCommentDisp()
 		{
 			// Always true, so the comment column is shown in the tree list view.
@@ -109,7 +109,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced.Controls.VirtualMode
 			}
 			colwidth -= 60;
 			// Columns are never narrower than 150 px. Column 2 is never narrower than 270 px.
-			if( colwidth < 150L)
+			if( colwidth < 150)
 			{
 				colwidth = 150;
 			}
