@@ -358,7 +358,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 		{
 			EXTFileInfo		extInfo;
 			string[]		strDataNames	= GetDataNames();
-			string			ExtFilename		= null;
+			string			strConfirmMsg		= null;
 
 			short			index = -1;
 			ushort			i = 0;
@@ -382,16 +382,16 @@ namespace BradeVel.Drivers.OMR_ETIP
 				// nothing is removed unless the user answers Yes.
 				if (GetRefCount(strDataNames[i]) == 0)
 				{
-					if (ExtFilename == null)
+					if (strConfirmMsg == null)
 					{
-						ExtFilename = m_ResMgr.GetString("MSG_CONFILM_REMOVE_TAG_DATA");
+						strConfirmMsg = m_ResMgr.GetString("MSG_CONFILM_REMOVE_TAG_DATA");
 					}
-					ExtFilename += "\r\n\t" + strDataNames[i];
+					strConfirmMsg += "\r\n\t" + strDataNames[i];
 				}
 			}
 
-			if ((ExtFilename != null) && (DialogResult.Yes == MessageBox.Show(
-				ExtFilename,
+			if ((strConfirmMsg != null) && (DialogResult.Yes == MessageBox.Show(
+				strConfirmMsg,
 				m_ResMgr.GetString("CAPTION_CONFILM_REMOVE_TAG_DATA"),
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question)))
 			{

@@ -61,8 +61,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 			// Required for Windows Form Designer support
 			InitializeComponent();
 			// For resource
-			string strResourceName = String.Format("{0}.String", this.GetType().Namespace);
-			m_ResourceManager = new System.Resources.ResourceManager(strResourceName, System.Reflection.Assembly.GetExecutingAssembly());
+			m_ResourceManager = new System.Resources.ResourceManager(String.Format("{0}.String", this.GetType().Namespace), System.Reflection.Assembly.GetExecutingAssembly());
 			string strLoad = m_ResourceManager.GetString("STR_VARIABLE_KIND");
 			// The split yields at most four parts. They are indexed by ValKind, so the resource
 			// string must list the kinds in enum order.
@@ -107,15 +106,15 @@ namespace BradeVel.Drivers.OMR_ETIP
 				{
 					// DataType is used directly as an index, so the NJ and non-NJ tables must
 					// follow the DATA_TYPE order of their series.
-					tableText[2] = m_DATA_TYPEString_NJ[(int)lTag.DataType];
+					tableText[2] = m_DATA_TYPEString_NJ[lTag.DataType];
 				}
 				else
 				{
-					tableText[2] = m_DATA_TYPEString[(int)lTag.DataType];
+					tableText[2] = m_DATA_TYPEString[lTag.DataType];
 				}
 
-				tableText[5] = m_VAL_KINDString[(int)(ushort)lTag.ValKind] ;
-				tableText[6] = m_CX_LINKString[(int)(ushort)lTag.CXLink];
+				tableText[5] = m_VAL_KINDString[(int)lTag.ValKind] ;
+				tableText[6] = m_CX_LINKString[(int)lTag.CXLink];
 
 				tableText[7] = lTag.Comment;
 				tableText[3] = lTag.ArrayCnt.ToString();
@@ -171,38 +170,38 @@ namespace BradeVel.Drivers.OMR_ETIP
 		/// </summary>
 		private string GetTagNameWithinLimit(TagEntry tagEntry, int count)
 		{
-			int	dotCount = 0;
+			int	cutCount = 0;
 			string	strcount = count.ToString();
 			string	strTagName = tagEntry.TagName;
 			string	strTagNameNew = String.Empty;
 
 			// For tagEntry.SetTagName error
-			TagEntry _tagEntry = new TagEntry(tagEntry);
+			TagEntry tagEntryCopy = new TagEntry(tagEntry);
 
 			// Global tags use one byte limit in the tag-file encoding: 32 when linked, 48
 			// otherwise.
-			if ((ushort)tagEntry.ValKind == 0)	// Global tag
+			if (tagEntry.ValKind == VAL_KIND.GLOBAL)	// Global tag
 			{
-				int	count2 = 0;
+				int	maxBytes = 0;
 				if(tagEntry.CXLink == CX_LINK.LINK)
 				{
-					count2 = 32;
+					maxBytes = 32;
 				}
 				else
 				{
-					count2 = 48;
+					maxBytes = 48;
 				}
 			
 				do
 				{
-					strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + strcount;
-					if(_tagEntry.SetTagName(strTagNameNew)!=0)
+					strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + strcount;
+					if(tagEntryCopy.SetTagName(strTagNameNew)!=TAG_STATUS.SUCCESS)
 					{
-						strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + "X" + strcount;
+						strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + "X" + strcount;
 					}
 
-					dotCount ++;
-				} while(System.Text.Encoding.GetEncoding(m_ResourceManager.GetString("STR_TAG_FILE_ENCODING")).GetBytes(strTagNameNew).Length > count2);
+					cutCount ++;
+				} while(System.Text.Encoding.GetEncoding(m_ResourceManager.GetString("STR_TAG_FILE_ENCODING")).GetBytes(strTagNameNew).Length > maxBytes);
 
 				return strTagNameNew;
 			}
@@ -215,12 +214,12 @@ namespace BradeVel.Drivers.OMR_ETIP
 					byte[]	encodedBytes;
 					do
 					{
-						strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + strcount;
-						if(_tagEntry.SetTagName(strTagNameNew)!=0)
+						strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + strcount;
+						if(tagEntryCopy.SetTagName(strTagNameNew)!=TAG_STATUS.SUCCESS)
 						{
-							strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + "X" + strcount;
+							strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + "X" + strcount;
 						}
-						dotCount ++;
+						cutCount ++;
 						
 						encodedBytes = System.Text.Encoding.GetEncoding(m_ResourceManager.GetString("STR_TAG_FILE_ENCODING")).GetBytes(strTagNameNew);
 						tagNameBytes = System.Text.Encoding.UTF8.GetBytes(strTagNameNew);
@@ -231,12 +230,12 @@ namespace BradeVel.Drivers.OMR_ETIP
 				{
 					do
 					{
-						strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + strcount;
-						if(_tagEntry.SetTagName(strTagNameNew)!=0)
+						strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + strcount;
+						if(tagEntryCopy.SetTagName(strTagNameNew)!=TAG_STATUS.SUCCESS)
 						{
-							strTagNameNew = strTagName.Substring(0,strTagName.Length - dotCount) + "X" + strcount;
+							strTagNameNew = strTagName.Substring(0,strTagName.Length - cutCount) + "X" + strcount;
 						}
-						dotCount ++;
+						cutCount ++;
 						tagNameBytes = System.Text.Encoding.UTF8.GetBytes(strTagNameNew);
 					} while(tagNameBytes.Length > 48);
 				}
@@ -342,7 +341,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 				string strText = lvRename.Items[i].Text;
 				TagEntry lTag = new TagEntry(((TagEntry)m_tagEntryNameConflictList[i]));
 				TAG_STATUS eStatus = lTag.SetTagName(strText);
-				if(eStatus != 0)
+				if(eStatus != TAG_STATUS.SUCCESS)
 				{
 					string strErr = String.Empty;
 					
@@ -350,34 +349,34 @@ namespace BradeVel.Drivers.OMR_ETIP
 					{
 						// These numbers only fill the message text. Linked tags report 32/16,
 						// unlinked global 48/24, unlinked network 48/16.
-						int	maxLength1 = 0;
-						int	maxLength2 = 0;
+						int	maxBytes = 0;
+						int	maxWideChars = 0;
 
 						if(lTag.CXLink == CX_LINK.LINK)
 						{
-							maxLength1 = 32;
-							maxLength2 = 16;
+							maxBytes = 32;
+							maxWideChars = 16;
 						}
 						else
 						{
-							maxLength1 = 48;
+							maxBytes = 48;
 
-							if ((ushort)lTag.ValKind == 0)	// Global tag
+							if (lTag.ValKind == VAL_KIND.GLOBAL)	// Global tag
 							{
-								maxLength2 = 24;
+								maxWideChars = 24;
 							}
 							else		// Network symbol
 							{
-								maxLength2 = 16;
+								maxWideChars = 16;
 							}
 						}
-						if ((ushort)lTag.ValKind == 0)	// Global tag
+						if (lTag.ValKind == VAL_KIND.GLOBAL)	// Global tag
 						{
-							strErr = String.Format(m_ResourceManager.GetString("MSG_TAG_ENTRY_NAME_OVERFLLOW_GLOBAL"),maxLength1, maxLength2);
+							strErr = String.Format(m_ResourceManager.GetString("MSG_TAG_ENTRY_NAME_OVERFLLOW_GLOBAL"),maxBytes, maxWideChars);
 						}
 						else
 						{
-							strErr = String.Format(m_ResourceManager.GetString("MSG_TAG_ENTRY_NAME_OVERFLLOW_NETWORK"),maxLength1, maxLength2);
+							strErr = String.Format(m_ResourceManager.GetString("MSG_TAG_ENTRY_NAME_OVERFLLOW_NETWORK"),maxBytes, maxWideChars);
 						}
 					}
 					else

@@ -68,8 +68,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 		{
 			// lIndex is a sorted position. Removal from the array list is by value, so the first
 			// equal value is removed.
-			object nTemp = base.GetByIndex(lIndex);
-			m_ArrayList.Remove(nTemp);
+			m_ArrayList.Remove(base.GetByIndex(lIndex));
 			base.RemoveAt(lIndex);
 		}
 
