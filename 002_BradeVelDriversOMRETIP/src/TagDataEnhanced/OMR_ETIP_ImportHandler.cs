@@ -129,7 +129,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 					if (OMR_ETIP_TagFile.IsNonSupportedDataType(oTagInfo.TypeName) || oTagInfo.Type == (uint)TagDataType.TypeID.Unknown)
 					{
-						_importLog.AddLog(ImportLog.DataKind.Tag, LogList.LogKind.Error, oTagInfo.Name, string.Format(OMR_ETIPDef.GetString("MSG_ERROR_DT_UNKNOWN")));
+						_importLog.AddLog(ImportLog.DataKind.Tag, LogList.LogKind.Error, oTagInfo.Name, OMR_ETIPDef.GetString("MSG_ERROR_DT_UNKNOWN"));
 						_importLog[ImportLog.DataKind.Tag].ErrorCount++;
 						continue;
 					}
@@ -577,9 +577,9 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 				bArray = true;
 
-				string strArrayElement1		= strTagName.Substring(FirstArrayBracket + 1, SecondArrayBracket - (FirstArrayBracket + 1));
-				string strMaxArrayElement	= strArrayElement1;
-				string strMinArrayElement	= strMaxArrayElement;
+				string strMinArrayElement	= strTagName.Substring(FirstArrayBracket + 1, SecondArrayBracket - (FirstArrayBracket + 1));
+				string strMaxArrayElement	= strMinArrayElement;
+				string strCurArrayElement	= strMaxArrayElement;
 
 				string arrayVarName			= strTagName.Substring(0, FirstArrayBracket + 1);
 
@@ -593,21 +593,21 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 					if(nextVariableRow.ItemArray[_VariableNameIndex].ToString().Length >= arrayVarName.Length 
 						&& nextVariableRow.ItemArray[_VariableNameIndex].ToString().Substring(0, arrayVarName.Length) == arrayVarName)
 					{
-						strMinArrayElement = nextVariableRow.ItemArray[_VariableNameIndex].ToString().Substring(arrayVarName.Length);
+						strCurArrayElement = nextVariableRow.ItemArray[_VariableNameIndex].ToString().Substring(arrayVarName.Length);
 
-						SecondArrayBracket = strMinArrayElement.IndexOf(']');
-						strMinArrayElement = strMinArrayElement.Substring(0, SecondArrayBracket);
+						SecondArrayBracket = strCurArrayElement.IndexOf(']');
+						strCurArrayElement = strCurArrayElement.Substring(0, SecondArrayBracket);
 
 						// Max and min are tracked separately. For multi-index names such as "1,2",
 						// the comparison is done per dimension by CompareArrayElements.
-						strMaxArrayElement = CompareArrayElements(strMinArrayElement, strMaxArrayElement, false);
-						strArrayElement1 = CompareArrayElements(strMinArrayElement, strArrayElement1, true);
+						strMaxArrayElement = CompareArrayElements(strCurArrayElement, strMaxArrayElement, false);
+						strMinArrayElement = CompareArrayElements(strCurArrayElement, strMinArrayElement, true);
 
 						_GlobalVariablesTable.Rows.RemoveAt(r - counter);
 						counter++;
 					}				
 				}
-				strTagArrayDims = "[" + strArrayElement1 + ".." + strMaxArrayElement + "]";
+				strTagArrayDims = "[" + strMinArrayElement + ".." + strMaxArrayElement + "]";
 				strTagName = strTagName.Substring(0, FirstArrayBracket);
 			}
 		
@@ -636,7 +636,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 
 			StructureInfo oStructureInfo = oNewDataType.CreateSubInfo(TagDataType.TypeID.ExtendedStructure) as StructureInfo;
 
-			oStructureInfo.AdditionalInfo = (ushort)0;
+			oStructureInfo.AdditionalInfo = 0;
 
 			ArrayList MemberList = new ArrayList();
 
@@ -649,11 +649,11 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 				oTagInfo.Name = MemberRow[_VariableNameIndex].ToString();
 				oTagInfo.Type = GetDataType(MemberRow[_DataTypeIndex].ToString());
 
-				int _rowIndex = oTagInfo.Name.IndexOf('.');
+				int dotIndex = oTagInfo.Name.IndexOf('.');
 
-				if (_rowIndex != -1)
+				if (dotIndex != -1)
 				{
-					string varName						= oTagInfo.Name.Substring(0, _rowIndex);
+					string varName						= oTagInfo.Name.Substring(0, dotIndex);
 
 					ArrayList arrStructureMemberRows	= new ArrayList();
 
@@ -701,9 +701,9 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 					{
 						bArray = true;
 					
-						string strArrayIndex2		= varName.Substring(iIndexOpenBracket + 1, iIndexCloseBracket - (iIndexOpenBracket + 1));
-						string strMaxArrayIndex2	= strArrayIndex2;
-						string strMinArrayIndex2	= strMaxArrayIndex2;
+						string strMinArrayIndex	= varName.Substring(iIndexOpenBracket + 1, iIndexCloseBracket - (iIndexOpenBracket + 1));
+						string strMaxArrayIndex	= strMinArrayIndex;
+						string strCurArrayIndex	= strMaxArrayIndex;
 
 						string arrayVarName			= varName.Substring(0, iIndexOpenBracket + 1);
 
@@ -718,13 +718,13 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 						while(varNameCheck.Length >= arrayVarName.Length 
 							&& varNameCheck.Substring(0, arrayVarName.Length) == arrayVarName)
 						{
-							strMinArrayIndex2 = MemberRow.ItemArray[_VariableNameIndex].ToString().Substring(arrayVarName.Length);
+							strCurArrayIndex = MemberRow.ItemArray[_VariableNameIndex].ToString().Substring(arrayVarName.Length);
 
-							iIndexCloseBracket = strMinArrayIndex2.IndexOf(']');
-							strMinArrayIndex2 = strMinArrayIndex2.Substring(0, iIndexCloseBracket);
+							iIndexCloseBracket = strCurArrayIndex.IndexOf(']');
+							strCurArrayIndex = strCurArrayIndex.Substring(0, iIndexCloseBracket);
 
-							strMaxArrayIndex2 = CompareArrayElements(strMinArrayIndex2, strMaxArrayIndex2, false);
-							strArrayIndex2 = CompareArrayElements(strMinArrayIndex2, strArrayIndex2, true);
+							strMaxArrayIndex = CompareArrayElements(strCurArrayIndex, strMaxArrayIndex, false);
+							strMinArrayIndex = CompareArrayElements(strCurArrayIndex, strMinArrayIndex, true);
 
 							iNumOfArrayRows++;
 
@@ -739,7 +739,7 @@ namespace BradeVel.Drivers.OMR_ETIP.TagDataEnhanced
 							}
 						}
 
-						strTagArrayDims = "[" + strArrayIndex2 + ".." + strMaxArrayIndex2 + "]";
+						strTagArrayDims = "[" + strMinArrayIndex + ".." + strMaxArrayIndex + "]";
 					}
 
 					string strDataTypeName = AddStructure(arrStructureMemberRows);
