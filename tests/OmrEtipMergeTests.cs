@@ -101,9 +101,10 @@ namespace BradeVel.Drivers.Tests
 		[Theory]
 		[InlineData("0x0101", 2, "[PLC]Motor", "[PLC]Motor.1", "[PLC]Level[3].2", "[PLC]Ghost", "[PLC]D00001")]
 		[InlineData("0x0102", 3, "[PLC]Axis.Speed.0", "[PLC]Level[3]", "[PLC]motor", "[PLC]Ghost")]
+		[InlineData("0x0102", 1, "[PLC]Arr[2].X")]
 		public void ObtainGivesOneEntryPerTagOfTheModelsTagData(string model, int count, params string[] addresses)
 		{
-			string source = Project(PLC_SERIES.CS1, new string[] { "Ghost" }, new string[] { "Motor|1|0|0|0|D00001", "Level|1|0|10", "Axis" });
+			string source = Project(PLC_SERIES.CS1, new string[] { "Ghost" }, new string[] { "Motor|1|0|0|0|D00001", "Level|1|0|10", "Axis", "Arr|1|0|3" });
 			string target = Project(PLC_SERIES.CS1, new string[] { "Ghost" }, new string[] { "Pump" });
 			string output = Copy(null, source, target, model, addresses);
 			Assert.StartsWith("NeedExtraSoftPLCInfo True\nObtainExtraSoftPLCInfo 0 OMR_ETIP " + count + " tags\n", output);

@@ -71,7 +71,8 @@ namespace BradeVel.Drivers.OMR_ETIP
 
 		/// <summary>
 		/// The entry of the name (a public tag's case must match, another kind's need not), or null.
-		/// Unless bExact, "Struct.member" also finds the structure tag "Struct".
+		/// Unless bExact, the name cut at its first '.' or '[' is looked up too, so "Struct.member"
+		/// finds the structure tag "Struct" and "Arr[2].member" the array tag "Arr".
 		/// </summary>
 		public TagEntry GetTagEntry(string strName, bool bExact)
 		{
@@ -88,7 +89,7 @@ namespace BradeVel.Drivers.OMR_ETIP
 			{
 				return (TagEntry)m_TagEntryList.GetByIndex(index);
 			}
-			int nDot = strName.IndexOf('.');
+			int nDot = strName.IndexOfAny(new char[] { '.', '[' });
 			return (bExact || nDot <= 0) ? null : GetTagEntry(strName.Substring(0, nDot), true);
 		}
 
